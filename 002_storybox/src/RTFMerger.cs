@@ -126,6 +126,9 @@ namespace storybox
 	    public enum EGroupType
 	    {
 		    NORMAL_GROUP,
+		    // An ordinary group, the root included: groups keep NORMAL_GROUP unless a table, picture
+		    // or ignorable control word gives them another type, and HTMLConverter reads them as DOCUMENT.
+		    DOCUMENT = NORMAL_GROUP,
 		    FONT_TABLE,
 		    COLOR_TABLE,
 		    PICTURE_GROUP,

@@ -43,6 +43,12 @@ namespace storybox
             Picture = 14,
             Size = 15
         };
+
+        /// <summary>
+        /// The views of a document, numbered as the tab pages left after SetDocument and as
+        /// Program.DefaultDocumentView.
+        /// </summary>
+        public enum DocumentViews { DocumentView = 0, StoryBoardView = 1, OutlineView = 2 };
         /// <summary>
         /// Indexed by the numeric value of DocumentTypes, so slot 0 is the name for a value of 0
         /// and each later entry must stay in the same order as the enum.
@@ -671,6 +677,31 @@ namespace storybox
         public void ChangeBodyFont()
         {
             ChangeBodyFont(false);
+        }
+
+        /// <summary>
+        /// Puts the body in the program's default document font, face and size, keeping each
+        /// run's style. Without force, documents that keep their own formatting and pictures are
+        /// left alone. The body changes, and becomes dirty, only if the font really changed.
+        /// </summary>
+        public void ChangeBodyFont(bool force)
+        {
+            if (Program.DocumentFont == null || Body.Length == 0 || (!force && (PreserveFormat || RealDocType == DocumentTypes.Picture)))
+            {
+                return;
+            }
+
+            RichTextBoxEx rtb = new RichTextBoxEx();
+            rtb.SetRTF(Body);
+            string unchanged = rtb.Rtf;
+            rtb.SelectAll();
+            rtb.SetSelectionFont(Program.DocumentFont.Name);
+            rtb.SetSelectionFontSize(Program.DocumentFont.Size);
+            if (rtb.Rtf != unchanged)
+            {
+                Body = rtb.Rtf;
+            }
+            rtb.Dispose();
         }
 
         public int Parent

@@ -71,6 +71,11 @@ namespace storybox
             MAX_FOLDERS
         }
 
+        /// <summary>
+        /// Root nodes of the document tree, named by the id of their root folder.
+        /// </summary>
+        public enum SearchNodes { DeletedDocuments = (int)Folders.Trash }
+
         public class SavedDocument
         {
             public int id;
