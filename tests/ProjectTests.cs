@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using storybox;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -7,6 +11,45 @@ namespace StoryBox.Tests
 {
     public class ProjectTests
     {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>Runs a main-form menu handler as its menu item would.</summary>
+        private static void Do(string handler, object sender = null)
+        {
+            typeof(frmMain).GetMethod(handler, Private).Invoke(App.Form, new object[] { sender, EventArgs.Empty });
+        }
+
+        private static T Field<T>(string name)
+        {
+            return (T)typeof(frmMain).GetField(name, Private).GetValue(App.Form);
+        }
+
+        private static string Q(string file, string sql)
+        {
+            return Convert.ToString(App.Query(file, sql));
+        }
+
+        /// <summary>Gives the next modal message box this answer, so the test does not block on it.</summary>
+        private static void Answer(DialogResult result)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null)
+                {
+                    timer.Dispose();
+                    box.DialogResult = result;
+                }
+            };
+            timer.Start();
+        }
+
+        private static string Children(int parentId)
+        {
+            return string.Join(",", App.Form.FindDocNode(parentId).Nodes.Select(n => n.Text));
+        }
+
         [Fact]
         public void NewProjectShowsTheStoryAndTheFolders()
         {
@@ -20,6 +63,199 @@ namespace StoryBox.Tests
             }
             App.Form.CloseProject();
             Assert.Equal("False", App.Query(file, "select value from project_properties where name = 'open'"));
+        }
+
+        [Fact]
+        public void CloseSavesTheTextTasksOutlineAndDayCountAndOpenBringsThemBack()
+        {
+            string file = App.NewProject();
+            App.Form.CloseProject();
+            App.Query(file, "insert into task_list (task) values ('Plot')");
+            App.Query(file, "insert into outline_builder (value) values ('Hook')");
+            App.Form.OpenProject(file);
+            Assert.Equal(file, Program.LastProjectFileName);
+            App.Form.OpenDocument(8);
+            App.Form.ActiveDocView.rtDocument.Text = "one two three";
+            App.Form.CloseProject();
+
+            Assert.Contains("one two three", Q(file, "select body from documents where id = 8"));
+            Assert.Equal("1", Q(file, "select count(*) from task_list"));
+            Assert.Equal("1", Q(file, "select count(*) from outline_builder"));
+            Assert.Equal("3", Q(file, "select wordcount from daily_word_count"));
+            App.Form.OpenProject(file);
+            Assert.Equal(8, App.Form.ActiveDocView.BaseDocument.ID);
+            App.Form.CloseProject();
+        }
+
+        [Fact]
+        public void OpenAsksAboutAnotherInstanceAndRefusesALaterVersion()
+        {
+            string file = App.NewProject();
+            App.Form.CloseProject();
+            App.Query(file, "update project_properties set value = 'True' where name = 'open'");
+            Answer(DialogResult.Cancel);
+            App.Form.OpenProject(file);
+            Assert.Null(Program.Project);
+            Answer(DialogResult.OK);
+            App.Form.OpenProject(file);
+            Assert.NotNull(Program.Project);
+            App.Form.CloseProject();
+
+            App.Query(file, "update project_properties set value = '9.0.200' where name = 'projectversion'");
+            Answer(DialogResult.OK);
+            App.Form.OpenProject(file);
+            Assert.Null(Program.Project);
+            Assert.True(File.Exists(file + ".1.bak"));
+        }
+
+        /// <summary>
+        /// A 1.2.99 file has no stories table and no story ids; the chain 1.2.99, 1.4.113, 1.4.116,
+        /// 1.5.120 adds them after a backup of the old file.
+        /// </summary>
+        [Fact]
+        public void OpenUpgradesAnOlderFileAfterABackup()
+        {
+            string file = App.NewProject();
+            App.Form.CloseProject();
+            App.Query(file, "drop table stories");
+            App.Query(file, "update documents set storyid = 0");
+            App.Query(file, "update project_properties set value = '1.2.99' where name = 'projectversion'");
+            App.Form.OpenProject(file);
+            Assert.NotNull(Program.Project.Stories[1]);
+            App.Form.CloseProject();
+
+            Assert.Equal("1.2.99", Q(file + ".1.bak", "select value from project_properties where name = 'projectversion'"));
+            Assert.Equal("1.5.120", Q(file, "select value from project_properties where name = 'projectversion'"));
+            Assert.Equal("Story", Q(file, "select title from stories where id = 1"));
+            Assert.Equal("1", Q(file, "select storyid from documents where id = 8"));
+        }
+
+        [Fact]
+        public void NewDocumentMenuAddsEachTypeUnderTheSelectedNodeAndRenamesIt()
+        {
+            string file = App.NewProject();
+            App.Form.Show();
+            EventHandler onClick = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), App.Form, typeof(frmMain).GetMethod("OnNewDocumentClick", Private));
+            foreach (SBDocument.DocumentTypes type in new[] { SBDocument.DocumentTypes.Story, SBDocument.DocumentTypes.Act,
+                SBDocument.DocumentTypes.Chapter, SBDocument.DocumentTypes.Scene, SBDocument.DocumentTypes.Picture })
+            {
+                App.Form.OpenDocument(1);
+                onClick(App.Form.GetNewDocumentMenuItem(type, onClick), EventArgs.Empty);
+            }
+            App.Form.OpenDocument(1);
+            RadMenuItem document = App.Form.GetNewDocumentMenuItem(SBDocument.DocumentTypes.Document, onClick);
+            onClick(document.Items[1], EventArgs.Empty);
+            Assert.True(App.Form.IsFileDrawerInEditMode());
+            Field<TextBox>("txtRename").Text = "Journal";
+            App.Form.EndFileDrawerEdit();
+            App.Form.CloseProject();
+
+            Assert.Equal("7,13,2,3,14,1", Q(file, "select group_concat(type) from (select type from documents where parent = 1 and id > 8 order by precedence)"));
+            Assert.Equal("Journal", Q(file, "select title from documents where id = (select max(id) from documents)"));
+        }
+
+        [Fact]
+        public void DocumentsMoveUpDownBesideASiblingAndToAnotherParent()
+        {
+            string file = App.NewProject();
+            SBDocument chapter = Program.Project.OpenDocument(7);
+            App.Form.AddNewDocumentToParent("Two", SBDocument.DocumentTypes.Scene, chapter);
+            App.Form.AddNewDocumentToParent("Three", SBDocument.DocumentTypes.Scene, chapter);
+            App.Form.ChangeNodePrecedence(10, -1);
+            App.Form.ChangeNodePrecedence(8, 9, 1);
+            Assert.Equal("Three,Two,Scene", Children(7));
+            Assert.Equal("10,9,8", Q(file, "select group_concat(id) from (select id from documents where parent = 7 order by precedence)"));
+
+            App.Form.OpenDocument(9);
+            Do("miCut_Click");
+            App.Form.OpenDocument(5);
+            Do("miPaste_Click");
+            Assert.True(App.Form.DocumentHasChildren(5));
+            Assert.Equal("5", App.Form.FindDocNode(9).RootNode.Name);
+            Assert.Equal("10:0,8:1", Q(file, "select group_concat(id || ':' || precedence) from (select * from documents where parent = 7 order by precedence)"));
+            Assert.Equal("5,0", Q(file, "select parent || ',' || storyid from documents where id = 9"));
+            App.Form.CloseProject();
+        }
+
+        [Fact]
+        public void DuplicateCopiesTheSubtreeInItsOrder()
+        {
+            string file = App.NewProject();
+            App.Form.AddNewDocumentToParent("Opening", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(7));
+            App.Form.ChangeNodePrecedence(9, -1);
+            App.Form.OpenDocument(7);
+            Do("miDuplicate_Click");
+            Assert.Equal("Chapter,Chapter", Children(1));
+            Assert.Equal("Opening,Scene", Children(10));
+            App.Form.CloseProject();
+            Assert.Equal("Opening,Scene", Q(file, "select group_concat(title) from (select title from documents where parent = 10 order by precedence)"));
+        }
+
+        [Fact]
+        public void TrashTakesADocumentAndDeleteAndEmptyTrashRemoveRows()
+        {
+            string file = App.NewProject();
+            App.Form.AddNewDocumentToParent("Aside", SBDocument.DocumentTypes.Document, Program.Project.OpenDocument(5));
+            App.Form.OpenDocument(7);
+            Do("miMoveToTrash_Click");
+            Assert.Equal("6", App.Form.FindDocNode(8).RootNode.Name);
+            Assert.Same(App.Form.FindDocNode(7), Field<RadTreeView>("treeFileDrawer").SelectedNode);
+            Assert.True(Program.Project.IsInTrash(8));
+
+            App.Form.OpenDocument(8);
+            Answer(DialogResult.Yes);
+            Do("miDelete_Click");
+            Assert.Null(App.Form.FindDocNode(8));
+            App.Form.OpenDocument(9);
+            Do("miMoveToTrash_Click");
+            Answer(DialogResult.Yes);
+            Do("miEmptyTrash_Click");
+            Assert.False(App.Form.DocumentHasChildren(6));
+            App.Form.CloseProject();
+            Assert.Equal("6", Q(file, "select group_concat(id) from documents where id > 5"));
+        }
+
+        [Fact]
+        public void RootFoldersStayOutOfTheTrashAndCannotBeDeleted()
+        {
+            string file = App.NewProject();
+            App.Form.OpenDocument(2);
+            Do("miMoveToTrash_Click");
+            for (int id = 2; id <= 6; id++)
+            {
+                Answer(DialogResult.OK);
+                Program.Project.DeleteDocument(id);
+            }
+            App.Form.CloseProject();
+            Assert.Equal("0,0,0,0,0", Q(file, "select group_concat(parent) from documents where id between 2 and 6"));
+        }
+
+        [Fact]
+        public void StatusIncludePageBreakAndPreserveFormattingAreSaved()
+        {
+            string file = App.NewProject();
+            App.Form.OpenDocument(8);
+            Field<ToolStripComboBox>("cboStatus").SelectedItem = "Second Draft";
+            Do("miInclude_Click");
+            Do("miPageBreak_Click");
+            Do("miPreserveFormat_Click");
+            Assert.Equal("2,0,1,1", Q(file, "select status || ',' || msinclude || ',' || page_break || ',' || preserve_formatting from documents where id = 8"));
+            App.Form.CloseProject();
+        }
+
+        [Fact]
+        public void ChangeBodyFontLeavesPreservedFormattingUnlessForced()
+        {
+            App.NewProject();
+            SBDocument doc = Program.Project.OpenDocument(8);
+            doc.Body = @"{\rtf1\ansi{\fonttbl{\f0 Courier New;}}\f0\fs20 Plain words\par}";
+            doc.PreserveFormat = true;
+            string body = doc.Body;
+            doc.ChangeBodyFont();
+            Assert.Same(body, doc.Body);
+            doc.ChangeBodyFont(true);
+            Assert.Contains(Program.DocumentFont.Name, doc.Body);
+            App.Form.CloseProject();
         }
     }
 }

@@ -524,6 +524,11 @@ namespace storybox
             // m_rowIndex is recounted by AddDocumentToOutline while the rows are rebuilt.
             this.m_rowIndex = 0;
 
+            // The rows shown now give the expansion the rebuilt rows take back.
+            if (this.gvOutline.RowCount > 0)
+            {
+                this.RecordOutlineExpansion();
+            }
             this.gvOutline.Rows.Clear();
 
             using (gvOutline.DeferRefresh())
@@ -542,9 +547,14 @@ namespace storybox
             }
         }
 
+        /// <summary>
+        /// Expands the row unless the recorded expansion list leaves it out. With no list every row
+        /// is expanded.
+        /// </summary>
         private void ExpandRow(Telerik.WinControls.UI.GridViewRowInfo row)
         {
-            row.IsExpanded = true;
+            List<int> expanded = this.m_sbDocument.OutlineExpansionList;
+            row.IsExpanded = expanded == null || expanded.Contains(Convert.ToInt32(row.Cells["colID"].Value));
         }
 
         private void tabOutline_Click(object sender, System.EventArgs e)

@@ -149,6 +149,8 @@ namespace storybox
                 else if (OutlinePageSelected) LoadOutline();
                 else if (PicturePageSelected) pictureBox1.Image = m_sbDocument.Picture;
             }
+            // A document added deeper in the shown outline is a new row too.
+            else if (OutlinePageSelected && GetRowForID(doc.Parent) != null) LoadOutline();
 		}
 
 		public void UpdateViews()
@@ -162,7 +164,9 @@ namespace storybox
 		private void DocumentView_Enter(object sender, EventArgs e)
 		{
 			rtDocument.UpdateScrollBarPosition();
-			if (StoryboardPageSelected)
+			// Unloading removes the focused card, which can move the focus and raise Enter with no
+			// document.
+			if (StoryboardPageSelected && m_sbDocument != null)
             {
                 LoadIndexCards();
                 if (radHScrollBar1.Value != Program.IndexCardSize)
@@ -731,7 +735,8 @@ namespace storybox
                     // a three-megabyte budget) are shrunk on the clipboard before the paste
                     // happens. For example, 2000 x 1500 gives 9,000,000 against 3,145,728, so it
                     // is scaled.
-                    if (img.Width * img.Height * 3 > 3 * 1024 * 1024)
+                    // Mono's clipboard can report an image that it then does not return.
+                    if (img != null && img.Width * img.Height * 3 > 3 * 1024 * 1024)
                     {
                         float wf = 1.0f;
                         float hf = 1.0f;

@@ -20,12 +20,12 @@ namespace storybox
         /// <summary>
         /// Width of a storyboard card panel
         /// </summary>
-        private int m_cardWidth = 250;
+        private int m_cardWidth = Program.IndexCardSize;
 
         /// <summary>
         /// Height of a storyboard card panel
         /// </summary>
-        private int m_cardHeight = 175;
+        private int m_cardHeight = (int)(Program.IndexCardSize * 0.6f);
 
         /// <summary>
         /// background color of the selected storyboard card

@@ -426,6 +426,12 @@ namespace storybox
                         // or this
                         return;
                     }
+                    else if (group.SectionCount > 1
+                        && group.Section(1).Name == "\\generator")
+                    {
+                        // nor the {\*\generator ...} name of the program that wrote the RTF
+                        return;
+                    }
 
                     if (section.IsGroupMarker)
                     {

@@ -71,6 +71,8 @@ namespace storybox
             this.txtTitle.Leave += new System.EventHandler(this.txtTitle_Leave);
             this.txtTitle.MouseLeave += new System.EventHandler(this.txtTitle_MouseLeave);
             this.txtTitle.MouseHover += new System.EventHandler(this.txtTitle_MouseHover);
+            // The title covers the card's top edge, where IndexCard_MouseMove shows the buttons.
+            this.txtTitle.MouseMove += new System.Windows.Forms.MouseEventHandler(this.IndexCard_MouseMove);
             // 
             // txtSynopsis
             // 
@@ -155,8 +157,6 @@ namespace storybox
             // 
             // IndexCard
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.panelButtons);
             this.Controls.Add(this.txtTitle);

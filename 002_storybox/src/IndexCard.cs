@@ -307,7 +307,8 @@ namespace storybox
         /// </summary>
         private void UpdateControls() 
         {
-            if (m_document == null) return;
+            // A card taken off the storyboard can still get a late mouse move; it has no siblings.
+            if (m_document == null || Parent == null) return;
 
             miMovePrevious.Enabled = true;
             miMoveNext.Enabled = true;

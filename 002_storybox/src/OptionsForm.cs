@@ -233,7 +233,7 @@ namespace storybox
 				string[] folders = Directory.GetDirectories(rootPath);
 				foreach (string s in folders)
 				{
-					int i = s.LastIndexOf("\\");
+					int i = s.LastIndexOf(Path.DirectorySeparatorChar);
 					i = i + 1;
 					RadTreeNode nFolder = new RadTreeNode(s.Substring(i, s.Length - i), imageList1.Images[0]);
 					items.Add(nFolder);
@@ -250,7 +250,7 @@ namespace storybox
 				string[] files = Directory.GetFiles(rootPath, "*.rtf");
 				foreach (string f in files)
 				{
-					int i = f.LastIndexOf("\\");
+					int i = f.LastIndexOf(Path.DirectorySeparatorChar);
 					i = i + 1;
 					// Removes the folder and the 4-character ".rtf": "C:\t\Scene.rtf" gives
 					// "Scene". Name matches Text for FindAllNodes.

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
@@ -50,6 +51,8 @@ namespace storybox
         private bool m_busy;
         private bool m_updatingBar;
         private int m_rightClickIndex = -1;
+        // Set by each TextChanged, so setting Rtf can tell whether the runtime raised one.
+        private bool m_textChanged;
 
         // spell check iterator: next search position and the range of the last word found
         private string m_searchText;
@@ -161,6 +164,101 @@ namespace storybox
         }
 
         /// <summary>
+        /// The RTF of the text. Mono's RichTextBox writes a character above 255 as \' with its
+        /// three or four hex digits, which reads back as other characters; here it is written as \uN?.
+        /// </summary>
+        public new string Rtf
+        {
+            get { return WriteAlignment(WriteUnicode(base.Rtf, Text)); }
+            set
+            {
+                // Mono's RichTextBox raises no TextChanged when its RTF is set.
+                m_textChanged = false;
+                base.Rtf = value;
+                if (!m_textChanged)
+                {
+                    OnTextChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>The RTF of the selection, with the characters above 255 written as in Rtf.</summary>
+        public new string SelectedRtf
+        {
+            get { return WriteUnicode(base.SelectedRtf, SelectedText); }
+            set { base.SelectedRtf = value; }
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox shows the alignment it reads (\qc, \qr) but does not write it: here
+        /// each paragraph whose alignment differs from the one before gets \ql, \qc or \qr after
+        /// the \pard or \par that starts it.
+        /// </summary>
+        private string WriteAlignment(string rtf)
+        {
+            if (KeepsParagraphWords)
+            {
+                return rtf;
+            }
+            string text = Text;
+            int start = SelectionStart;
+            int length = SelectionLength;
+            int paragraph = 0;
+            HorizontalAlignment current = HorizontalAlignment.Left;
+            m_busy = true;
+            try
+            {
+                return Regex.Replace(rtf, @"(?<!\\)(\\\\)*\\pard?(?![a-z])", m =>
+                {
+                    if (paragraph > text.Length)
+                    {
+                        return m.Value;
+                    }
+                    Select(paragraph, 0);
+                    HorizontalAlignment alignment = SelectionAlignment;
+                    int end = text.IndexOf('\n', paragraph);
+                    paragraph = end < 0 ? text.Length + 1 : end + 1;
+                    if (alignment == current)
+                    {
+                        return m.Value;
+                    }
+                    current = alignment;
+                    return m.Value + (alignment == HorizontalAlignment.Center ? @"\qc " : alignment == HorizontalAlignment.Right ? @"\qr " : @"\ql ");
+                });
+            }
+            finally
+            {
+                Select(start, length);
+                m_busy = false;
+            }
+        }
+
+        /// <summary>
+        /// Replaces, in order, the \' escape of each character of <paramref name="text"/> above 255
+        /// by \uN?. RTF without such escapes (written by RichEdit) is returned as it is.
+        /// </summary>
+        private static string WriteUnicode(string rtf, string text)
+        {
+            StringBuilder result = new StringBuilder();
+            int pos = 0;
+            foreach (char c in text)
+            {
+                if (c > 255)
+                {
+                    string escape = @"\'" + ((int)c).ToString("X2");
+                    int i = rtf.IndexOf(escape, pos, StringComparison.Ordinal);
+                    if (i < 0)
+                    {
+                        return rtf;
+                    }
+                    result.Append(rtf, pos, i - pos).Append(@"\u").Append((short)c).Append('?');
+                    pos = i + escape.Length;
+                }
+            }
+            return result.Append(rtf, pos, rtf.Length - pos).ToString();
+        }
+
+        /// <summary>
         /// Turns painting off or on. While off, paint messages are dropped; turning it on repaints.
         /// </summary>
         public void SetRedraw(bool on)
@@ -183,6 +281,7 @@ namespace storybox
 
         protected override void OnTextChanged(EventArgs e)
         {
+            m_textChanged = true;
             m_searchText = null;
             if (m_busy)
             {

@@ -2451,6 +2451,8 @@ namespace storybox
         {
             SBDocument doc = OpenDocument(id);
             SBDocument newDoc = MakeDocumentFromDocument(doc, newParent);
+            // Children are read in no set order, so each copy keeps its original's place.
+            newDoc.Precedence = doc.Precedence;
 
             List<int> childList = GetChildrenOf(doc.ID);
 

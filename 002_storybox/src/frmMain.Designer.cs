@@ -61,6 +61,7 @@ namespace storybox
             this.miFile = AddMenu("&File", null);
             AddMenu("&New Project...", this.miFile, this.miNewProject_Click, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             AddMenu("&Open Project...", this.miFile, this.miOpenProject_Click, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O);
+            AddMenu("&Import...", this.miFile, this.miImport_Click);
             this.miCloseProject = AddMenu("&Close Project", this.miFile, this.miCloseProject_Click);
             this.miFile.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
             this.miStatistics = AddMenu("&Statistics", this.miFile, this.miStatistics_Click);
@@ -90,6 +91,12 @@ namespace storybox
             this.miInclude = AddMenu("&Include In Manuscript", this.miDocument, this.miInclude_Click);
             this.miPageBreak = AddMenu("Page &Break Before", this.miDocument, this.miPageBreak_Click);
             this.miPreserveFormat = AddMenu("Preserve &Formatting", this.miDocument, this.miPreserveFormat_Click);
+            this.miSmartQuotes = AddMenu("Smart &Quotes", this.miDocument, this.miSmartQuotes_Click);
+            this.miTheme = AddMenu("&Theme", null);
+            foreach (string theme in ThemeNames)
+            {
+                AddMenu(theme, this.miTheme, this.miTheme_Click);
+            }
             this.menuMain.Dock = System.Windows.Forms.DockStyle.Top;
 
             // statusMain: project and story word counts with their daily bars, the session time
@@ -223,6 +230,8 @@ namespace storybox
         private System.Windows.Forms.ToolStripMenuItem miInclude;
         private System.Windows.Forms.ToolStripMenuItem miPageBreak;
         private System.Windows.Forms.ToolStripMenuItem miPreserveFormat;
+        private System.Windows.Forms.ToolStripMenuItem miSmartQuotes;
+        private System.Windows.Forms.ToolStripMenuItem miTheme;
         private System.Windows.Forms.StatusStrip statusMain;
         private System.Windows.Forms.ToolStripStatusLabel lblProjectWords;
         private System.Windows.Forms.ToolStripProgressBar barDaily;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using Telerik.WinControls;
@@ -46,6 +45,7 @@ namespace storybox
         public frmMain()
         {
             InitializeComponent();
+            AddToolMenus();
             UpdateProjectMenus();
         }
 
@@ -162,6 +162,7 @@ namespace storybox
             }
 
             timerSession.Stop();
+            CloseTools();
             EndFileDrawerEdit();
             SBDocument active = ActiveDocument;
             Program.Project.ClearOpenDocuments();
@@ -208,6 +209,8 @@ namespace storybox
             miStatistics.Enabled = open;
             miWordUsage.Enabled = open;
             miDocument.Enabled = open;
+            miSmartQuotes.Checked = open && Program.Project.SmartQuotes;
+            miTools.Enabled = open;
             statusMain.Visible = open;
         }
 
@@ -238,7 +241,13 @@ namespace storybox
         {
             using (OptionsForm options = new OptionsForm())
             {
-                options.ShowDialog(this);
+                ThemeResolutionService.ApplyThemeToControlTree(options, ThemeName);
+
+                // The font has no event, so the shown document takes it here.
+                if (options.ShowDialog(this) == DialogResult.OK && ActiveDocument != null)
+                {
+                    m_docView.UpdateDocumentWithDefaultFont();
+                }
             }
         }
 
@@ -268,6 +277,13 @@ namespace storybox
         {
             ThemeName = themeName;
             ThemeResolutionService.ApplyThemeToControlTree(this, themeName);
+            string icons = IconPath(themeName, 16);
+
+            // The storyboard cards read these again in DocumentView.ChangeThemeTo.
+            foreach (Program.CARD_ICON icon in Enum.GetValues(typeof(Program.CARD_ICON)))
+            {
+                Program.indexCardIcons[(int)icon] = Image.FromFile(icons + icon + ".png");
+            }
 
             if (m_docView != null)
             {
@@ -277,34 +293,22 @@ namespace storybox
 
         /// <summary>
         /// The icon folder of the button style, or of the theme when the style is "" (from theme),
-        /// for the size, with a trailing separator. Missing icons are made as blank placeholders.
+        /// for the size, with a trailing separator. The icons folder stands beside the program;
+        /// folder names are lower case (icons/desert serves both the Desert theme and the desert
+        /// style).
         /// </summary>
         public string IconPath(string themeName, int size)
         {
             string style = Program.ButtonStyle.Length > 0 ? Program.ButtonStyle : themeName;
-            string path = Path.Combine(Application.StartupPath, "icons", style, size.ToString()) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(path);
-
-            foreach (string name in new string[] { "folder.png", "document.png" })
-            {
-                if (!File.Exists(path + name))
-                {
-                    using (Bitmap blank = new Bitmap(size, size))
-                    {
-                        blank.Save(path + name, ImageFormat.Png);
-                    }
-                }
-            }
-
-            return path;
+            return Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "icons", style.ToLowerInvariant(), size.ToString()) + Path.DirectorySeparatorChar;
         }
 
         /// <summary>
-        /// This form has no full-screen editor, so the document view always edits and saves itself.
+        /// While in full screen the document view neither saves itself nor pushes word counts.
         /// </summary>
         public bool InFullScreen
         {
-            get { return false; }
+            get { return m_blackout != null; }
         }
 
         /// <summary>
@@ -857,6 +861,7 @@ namespace storybox
             }
 
             int oldParent = doc.Parent;
+            SBDocument selected = SelectedDocument;
             doc.Precedence = Program.Project.GetChildrenOf(newParent.ID).Count;
             doc.Parent = newParent.ID;
 
@@ -870,6 +875,8 @@ namespace storybox
             UpdatePrecedence(oldParent);
             RefreshNode(oldParent);
             RefreshNode(newParent.ID);
+            // The selected node may have been rebuilt under the new parent.
+            SelectNode(selected.ID);
             RefreshWordCounts();
         }
 

@@ -149,13 +149,13 @@ namespace Telerik.WinControls.UI
         {
             if (owner.OnPageIndexChanging(page))
             {
-                owner.TabPages.Insert(index, page);
+                owner.KeepSelectedPage(() => owner.TabPages.Insert(index, page));
             }
         }
 
         public void Remove(RadPageViewPage page)
         {
-            owner.TabPages.Remove(page);
+            owner.KeepSelectedPage(() => owner.TabPages.Remove(page));
         }
     }
 
@@ -211,6 +211,28 @@ namespace Telerik.WinControls.UI
             RadPageViewIndexChangingEventArgs e = new RadPageViewIndexChangingEventArgs(page);
             PageIndexChanging?.Invoke(this, e);
             return !e.Cancel;
+        }
+
+        /// <summary>
+        /// Changes the page list while the selected page stays selected, with no SelectedPageChanging
+        /// (the tab control would otherwise move its selection to the page now at its index).
+        /// </summary>
+        internal void KeepSelectedPage(Action change)
+        {
+            TabPage selected = SelectedTab;
+            selectingByCode = true;
+            try
+            {
+                change();
+                if (selected != null && TabPages.Contains(selected))
+                {
+                    SelectedTab = selected;
+                }
+            }
+            finally
+            {
+                selectingByCode = false;
+            }
         }
 
         private bool RaiseChanging(RadPageViewPage page, RadPageViewPage from)

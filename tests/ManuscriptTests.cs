@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using storybox;
+using Xunit;
+
+namespace StoryBox.Tests
+{
+    /// <summary>The Tools menu jobs: versions, compiled manuscript, HTML export, statistics.</summary>
+    public class ManuscriptTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, Private).GetValue(owner);
+        }
+
+        /// <summary>Runs a main-form menu handler as its menu item would.</summary>
+        private static void Do(string handler)
+        {
+            typeof(frmMain).GetMethod(handler, Private).Invoke(App.Form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Types the text into the document's view and saves it as the view does.</summary>
+        private static void Write(int id, string text)
+        {
+            App.Form.OpenDocument(id);
+            App.Form.ActiveDocView.rtDocument.Text = text;
+            App.Form.ActiveDocView.SaveDocument();
+        }
+
+        /// <summary>Runs Tools > Save Version and presses the button of its dialog, ticking Retain first if asked.</summary>
+        private static void SaveVersion(string button, bool retain = false)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is storybox.SaveVersion);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    ((CheckBox)Field(dialog, "chkRetain")).Checked = retain;
+                    ((Button)Field(dialog, button)).PerformClick();
+                }
+            };
+            timer.Start();
+            Do("miSaveVersion_Click");
+        }
+
+        [Fact]
+        public void RestoringAVersionBringsBackTheEarlierText()
+        {
+            string file = App.NewProject();
+            Write(8, "first words");
+            SaveVersion("btnSave");
+            Write(8, "later words");
+            App.Form.RestoreVersion(Program.Project.GetVersions()[0].ID);
+            App.Form.OpenDocument(8);
+            Assert.Equal("first words", App.Form.ActiveDocView.rtDocument.Text.Trim());
+            App.Form.CloseProject();
+            Assert.Contains("first words", Convert.ToString(App.Query(file, "select body from documents where id = 8")));
+        }
+
+        [Fact]
+        public void ManuscriptJoinsTheIncludedDocumentsInOrderAndFollowsTheirBodies()
+        {
+            App.NewProject();
+            App.Form.AddNewDocumentToParent("B", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(7));
+            App.Form.AddNewDocumentToParent("C", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(7));
+            App.Form.AddNewDocumentToParent("Two", SBDocument.DocumentTypes.Chapter, Program.Project.OpenDocument(1));
+            App.Form.AddNewDocumentToParent("D", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(11));
+            Write(8, "Anna");
+            Write(9, "Bert");
+            Write(10, "Cut");
+            Write(12, "Dora");
+            Program.Project.OpenDocument(10).Include = false;
+            Program.Project.OpenDocument(10).SaveSettings();
+
+            Do("miManuscript_Click");
+            RichTextBox view = (RichTextBox)Field(Field(App.Form, "m_manuscript"), "richTextBox1");
+            Assert.Equal("Anna # Bert Dora", Regex.Replace(view.Text, @"\s+", " ").Trim());
+            Write(12, "Dora again");
+            Assert.EndsWith("Dora again", view.Text.TrimEnd());
+            App.Form.CloseProject();
+        }
+
+        /// <summary>
+        /// Centred paragraphs share one class; the indent is written in points (720 twips = 36pt);
+        /// neither the font table nor the editor's generator name shows as text.
+        /// </summary>
+        [Fact]
+        public void HtmlExportWritesThePageAndTheStyleSheetOfItsParagraphs()
+        {
+            App.NewProject();
+            SBDocument scene = Program.Project.OpenDocument(8);
+            scene.Body = @"{\rtf1\ansi{\fonttbl{\f0 Times;}}{\*\generator Mono RichTextBox;}\pard\qc Title\par\pard\fi720 Once upon a time.\par\pard\qc The End\par}";
+            scene.SaveDocument();
+            string html = Path.ChangeExtension(App.NewFileName("export"), ".html");
+            App.Form.ExportHTML(8, html);
+            App.Form.CloseProject();
+
+            string page = File.ReadAllText(html);
+            string css = File.ReadAllText(Path.ChangeExtension(html, ".css"));
+            Assert.Contains("href=\"" + Path.GetFileNameWithoutExtension(html) + ".css\"", page);
+            string centred = Regex.Match(page, "<p class=\"(sb\\d+)\"><span>Title</span>").Groups[1].Value;
+            string indented = Regex.Match(page, "<p class=\"(sb\\d+)\"><span>Once upon a time.</span>").Groups[1].Value;
+            Assert.Contains("<p class=\"" + centred + "\"><span>The End</span>", page);
+            Assert.Contains("." + centred + " {\r\n\ttext-align: center;", css);
+            Assert.Contains("." + indented + " {\r\n\ttext-indent: 36pt;", css);
+            Assert.DoesNotContain("Times", page);
+            Assert.DoesNotContain("RichTextBox", page);
+        }
+
+        [Fact]
+        public void StatisticsPageCountsTheWordsOfEachDay()
+        {
+            string file = App.NewProject();
+            Write(8, "one two");
+            App.Form.CloseProject();
+            App.Query(file, "update daily_word_count set day = '" + DateTime.Today.AddDays(-1).ToShortDateString() + "'");
+            App.Form.OpenProject(file);
+            Write(8, "one two three four five six seven eight nine");
+            Do("miStatistics_Click");
+            string page = Program.Project.GetStatisticsPage();
+            App.Form.CloseProject();
+
+            Assert.Matches("Total:</td><td[^>]*>9</td>", page);
+            Assert.Matches("Average:</td><td[^>]*>4</td>", page);
+            Assert.Contains(">2</td>", page);
+            Assert.Contains(">7</td>", page);
+        }
+
+        /// <summary>
+        /// Nothing prunes versions past max_versions_to_keep, so retained ones stay; Cancel saves none.
+        /// </summary>
+        [Fact]
+        public void RetainedVersionsAreKeptPastTheLimitAndCancelSavesNone()
+        {
+            string file = App.NewProject();
+            App.Query(file, "update project_properties set value = '1' where name = 'max_versions_to_keep'");
+            SaveVersion("btnSave", true);
+            SaveVersion("btnSave", true);
+            SaveVersion("btnCancel", true);
+            Assert.Equal(new[] { true, true }, Program.Project.GetVersions().Select(v => v.Retain));
+            App.Form.CloseProject();
+        }
+    }
+}
