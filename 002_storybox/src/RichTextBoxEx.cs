@@ -172,9 +172,21 @@ namespace storybox
             get { return WriteAlignment(WriteUnicode(base.Rtf, Text)); }
             set
             {
+                // Mono drops the character formats loaded before the handle exists once it makes
+                // the handle, so a control that will be shown gets its handle first.
+                if (!IsHandleCreated && Parent != null)
+                {
+                    CreateHandle();
+                }
                 // Mono's RichTextBox raises no TextChanged when its RTF is set.
                 m_textChanged = false;
                 base.Rtf = value;
+                // Mono reads the \par ending the last paragraph as one more line break.
+                if (!KeepsParagraphWords && Text.EndsWith("\n") && Regex.IsMatch(value, @"\\par\s*}\s*$"))
+                {
+                    Select(TextLength - 1, 1);
+                    SelectedText = "";
+                }
                 if (!m_textChanged)
                 {
                     OnTextChanged(EventArgs.Empty);
@@ -670,6 +682,30 @@ namespace storybox
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        #endregion
+
+        #region Finding
+
+        /// <summary>
+        /// Finds the text between start and end (-1: the end of the text) and selects it, as
+        /// RichEdit does; Mono's RichTextBox only returns the index.
+        /// </summary>
+        public new int Find(string str, int start, int end, RichTextBoxFinds options)
+        {
+            int index = base.Find(str, start, end, options);
+            if (index >= 0)
+            {
+                Select(index, str.Length);
+            }
+            return index;
+        }
+
+        /// <summary>Finds the text from start to the end and selects it.</summary>
+        public new int Find(string str, int start, RichTextBoxFinds options)
+        {
+            return Find(str, start, -1, options);
         }
 
         #endregion

@@ -239,8 +239,8 @@ namespace storybox
         }
 
         /// <summary>
-        /// The focus is dropped first: Mono keeps it on the editor's old window, so the editor would
-        /// take no keys until something else had been focused.
+        /// The view is focused after the move: Mono keeps the focus on the editor's old window, so
+        /// the editor would take no keys until something else had been focused.
         /// </summary>
         private void MoveDocView(Control parent)
         {

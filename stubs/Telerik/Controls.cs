@@ -142,7 +142,15 @@ namespace Telerik.WinControls.UI
 
         public new decimal Value
         {
-            get { return base.Value; }
+            get
+            {
+                // Typed text becomes the value only once validated, which Mono leaves to leaving the box.
+                if (UserEdit)
+                {
+                    ValidateEditText();
+                }
+                return base.Value;
+            }
             set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
         }
 
