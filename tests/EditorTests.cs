@@ -69,6 +69,11 @@ namespace StoryBox.Tests
             Assert.Equal(300, Editor.SelectionStart);
             Assert.Equal(4, Editor.SelectionLength);
             Assert.Equal(top, Editor.GetCharIndexFromPosition(new Point(0, 0)));
+            App.Form.CloseProject();
+            App.Form.OpenProject(file);
+            // The autosave timer's save of the reopened document leaves the view where it was.
+            View.SaveDocument();
+            Assert.Equal(top, Editor.GetCharIndexFromPosition(new Point(0, 0)));
         }
 
         [Fact]

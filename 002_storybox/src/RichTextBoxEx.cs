@@ -204,7 +204,7 @@ namespace storybox
         /// <summary>
         /// Mono's RichTextBox shows the alignment it reads (\qc, \qr) but does not write it: here
         /// each paragraph whose alignment differs from the one before gets \ql, \qc or \qr after
-        /// the \pard or \par that starts it.
+        /// the \pard or \par that starts it. The selection and the scroll position are put back.
         /// </summary>
         private string WriteAlignment(string rtf)
         {
@@ -215,6 +215,7 @@ namespace storybox
             string text = Text;
             int start = SelectionStart;
             int length = SelectionLength;
+            int top = ScrollTop;
             int paragraph = 0;
             HorizontalAlignment current = HorizontalAlignment.Left;
             m_busy = true;
@@ -241,6 +242,7 @@ namespace storybox
             finally
             {
                 Select(start, length);
+                ScrollToY(top);
                 m_busy = false;
             }
         }

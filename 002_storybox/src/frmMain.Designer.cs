@@ -147,9 +147,10 @@ namespace storybox
             this.tabViews.TabPages.Add(this.tabDocument);
             this.tabViews.TabPages.Add(this.tabBrowser);
 
-            // barFind: find and replace text and options for the document view's search
-            this.txtFind.Size = new System.Drawing.Size(180, 25);
-            this.txtReplace.Size = new System.Drawing.Size(180, 25);
+            // barFind: find and replace text and options for the document view's search. Mono lays a
+            // tool strip text box out at its box's preferred width, which is 0 without a minimum size.
+            this.txtFind.TextBox.MinimumSize = new System.Drawing.Size(180, 0);
+            this.txtReplace.TextBox.MinimumSize = new System.Drawing.Size(180, 0);
             this.txtFind.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtFind_KeyDown);
             this.btnMatchCase.CheckOnClick = true;
             this.btnWholeWord.CheckOnClick = true;

@@ -156,8 +156,10 @@ namespace storybox
         /// </summary>
         public void CloseProject()
         {
-            if (Program.Project == null)
+            // A project whose opening failed part way has no view yet: it is dropped unsaved.
+            if (Program.Project == null || m_docView == null)
             {
+                DropProject();
                 return;
             }
 
