@@ -1,6 +1,9 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using storybox;
 using Xunit;
 
@@ -8,9 +11,14 @@ using Xunit;
 
 namespace StoryBox.Tests
 {
-    /// <summary>Starts the writing program once, as Program.Main does, and makes projects in a temp folder.</summary>
+    /// <summary>
+    /// Starts the writing program once, as Program.Main does, and makes projects in a temp folder;
+    /// reaches private members and answers message boxes for the tests.
+    /// </summary>
     internal static class App
     {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
         private static readonly string s_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "storybox-tests-" + Guid.NewGuid().ToString("N"))).FullName;
 
         public static frmMain Form
@@ -51,6 +59,40 @@ namespace StoryBox.Tests
                     return cmd.ExecuteScalar();
                 }
             }
+        }
+
+        /// <summary>Reads a field of the object, a private one too.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        /// <summary>Runs a method of the object, a private one too, chosen by the types of the arguments (a null one as object).</summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, Any, null, args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray(), null).Invoke(target, args);
+        }
+
+        /// <summary>Runs an object's own event handler, as its menu item, button or Load event would.</summary>
+        public static void Handle(object target, string handler)
+        {
+            Call(target, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>Gives the next modal message box this answer, so the test does not block on it.</summary>
+        public static void Answer(DialogResult result)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null)
+                {
+                    timer.Dispose();
+                    box.DialogResult = result;
+                }
+            };
+            timer.Start();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using storybox;
 using Telerik.WinControls.UI;
@@ -23,16 +22,6 @@ namespace StoryBox.Tests
         private static RichTextBoxEx Editor
         {
             get { return View.rtDocument; }
-        }
-
-        private static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         private static string NewScene(string text)
@@ -84,7 +73,7 @@ namespace StoryBox.Tests
             Editor.SelectedText = "She said ";
             foreach (char c in "\"hi\" and it's bold.")
             {
-                Call(Editor, "OnKeyPress", new KeyPressEventArgs(c));
+                App.Call(Editor, "OnKeyPress", new KeyPressEventArgs(c));
                 if (!c.Equals('"') && !c.Equals('\''))
                 {
                     Editor.SelectedText = c.ToString();
@@ -101,7 +90,7 @@ namespace StoryBox.Tests
             Editor.Select(Editor.Text.IndexOf("bold"), 4);
             View.ToggleBold();
             View.ToggleItalics();
-            Call(View, "rightToolStripMenuItem_Click", null, EventArgs.Empty);
+            App.Handle(View, "rightToolStripMenuItem_Click");
             App.Form.CloseProject();
             App.Form.OpenProject(file);
 
@@ -125,13 +114,13 @@ namespace StoryBox.Tests
             Editor.SetSelectionFontSize(20);
             Editor.Select(5, 5);
             Assert.Equal(new Font("DejaVu Sans", 20, FontStyle.Bold), Editor.SelectionFont);
-            Call(View, "miApplyDefaultFont_Click", null, EventArgs.Empty);
+            App.Handle(View, "miApplyDefaultFont_Click");
             Assert.Equal(Program.DocumentFont, Editor.SelectionFont);
 
             Assert.True(Editor.PasteRTFAsPlainText);
             Clipboard.SetText("pasted");
             Editor.Select(Editor.TextLength, 0);
-            Call(View, "pasteToolStripMenuItem_Click", null, EventArgs.Empty);
+            App.Handle(View, "pasteToolStripMenuItem_Click");
             Assert.EndsWith("format.pasted", Editor.Text);
         }
 
@@ -140,7 +129,7 @@ namespace StoryBox.Tests
         {
             string file = NewScene("Kept part. Moved part.");
             Editor.Select(11, 5);
-            Call(View, "miSplitSelectionAsTitle_Click", null, EventArgs.Empty);
+            App.Handle(View, "miSplitSelectionAsTitle_Click");
             Assert.Equal("Kept part. ", Editor.Text);
             SBDocument child = Program.Project.OpenDocument(Program.Project.GetChildrenOf(8)[0]);
             Assert.Equal("Moved", child.Title);
@@ -149,9 +138,8 @@ namespace StoryBox.Tests
             // A trigger makes the insert of the new document do nothing, so no child is made.
             Exec("create trigger no_insert before insert on documents begin select raise(ignore); end");
             Editor.Select(5, 0);
-            Timer closer = CloseDialogs();
-            Call(View, "miSplitAtSelection_Click", null, EventArgs.Empty);
-            closer.Dispose();
+            App.Answer(DialogResult.OK);
+            App.Handle(View, "miSplitAtSelection_Click");
             Exec("drop trigger no_insert");
             Assert.Equal("Kept part. ", Editor.Text.TrimEnd('\n'));
             Assert.Single(Program.Project.GetChildrenOf(8));
@@ -169,12 +157,12 @@ namespace StoryBox.Tests
             Assert.Equal(12, View.SearchNext());
             View.SearchPrevious();
             Assert.Equal(2, Editor.SelectionStart);
-            Field<ToolStripTextBox>(App.Form, "txtReplace").Text = "dog";
-            Call(View, "mnuReplaceAll_Click", null, EventArgs.Empty);
+            App.Field<ToolStripTextBox>(App.Form, "txtReplace").Text = "dog";
+            App.Handle(View, "mnuReplaceAll_Click");
             Assert.Equal("A dog and a dog.", Editor.Text);
 
             App.Form.Search("animals");
-            ListBox results = Field<ListBox>(App.Form, "lstSearchResults");
+            ListBox results = App.Field<ListBox>(App.Form, "lstSearchResults");
             Assert.Single(results.Items);
             Assert.Equal("Story\\Chapter", results.Items[0]);
             results.SelectedIndex = 0;
@@ -188,18 +176,18 @@ namespace StoryBox.Tests
         {
             string file = NewScene("Anna met Bob.");
             Editor.Select(0, 4);
-            Call(View, "addTagToolStripMenuItem_Click", null, EventArgs.Empty);
-            Call(View, "addCharacterToolStripMenuItem_Click", null, EventArgs.Empty);
+            App.Handle(View, "addTagToolStripMenuItem_Click");
+            App.Handle(View, "addCharacterToolStripMenuItem_Click");
             Assert.Contains("Anna", View.BaseDocument.Tags);
             Assert.Contains("Anna", Program.Project.GlobalTags);
             int anna = Program.Project.GetChildrenOf((int)SBProject.Folders.Characters)[0];
             Assert.Equal("Anna", Program.Project.OpenDocument(anna).Title);
 
             RadMenuItem addTo = new RadMenuItem();
-            DocumentView.BuildAddToMenu(addTo, SBDocument.DocumentTypes.Character, (s, e) => Call(View, "addToDocumentToolStripMenuItem_Click", s, e));
+            DocumentView.BuildAddToMenu(addTo, SBDocument.DocumentTypes.Character, (s, e) => App.Call(View, "addToDocumentToolStripMenuItem_Click", s, e));
             Assert.Equal("Characters\\Anna", addTo.Items[0].Text);
             Editor.Select(9, 3);
-            Call(View, "addToDocumentToolStripMenuItem_Click", addTo.Items[0], EventArgs.Empty);
+            App.Call(View, "addToDocumentToolStripMenuItem_Click", addTo.Items[0], EventArgs.Empty);
             RichTextBoxEx notes = new RichTextBoxEx();
             notes.SetRTF(Program.Project.OpenDocument(anna).Notes);
             Assert.EndsWith("---\nBob", notes.Text.TrimEnd('\n'));
@@ -209,11 +197,11 @@ namespace StoryBox.Tests
         public void ZoomAndLinks()
         {
             NewScene("See http://example.com/");
-            Field<RadHScrollBar>(View, "scrlZoom").Value = 150;
+            App.Field<RadHScrollBar>(View, "scrlZoom").Value = 150;
             View.UpdateZoom();
             Assert.Equal(1.5f, Editor.ZoomFactor);
-            Call(View, "rtDocument_LinkClicked", Editor, new LinkClickedEventArgs("http://example.com/a%20b"));
-            Assert.Same(Field<TabPage>(App.Form, "tabBrowser"), Field<TabControl>(App.Form, "tabViews").SelectedTab);
+            App.Call(View, "rtDocument_LinkClicked", Editor, new LinkClickedEventArgs("http://example.com/a%20b"));
+            Assert.Same(App.Field<TabPage>(App.Form, "tabBrowser"), App.Field<TabControl>(App.Form, "tabViews").SelectedTab);
         }
 
         [Fact]
@@ -281,25 +269,6 @@ namespace StoryBox.Tests
                 cmd.CommandText = sql;
                 cmd.ExecuteNonQuery();
             }
-        }
-
-        /// <summary>Closes the message box the failed split shows.</summary>
-        private static Timer CloseDialogs()
-        {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.Modal)
-                    {
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using storybox;
@@ -12,19 +11,6 @@ namespace StoryBox.Tests
     /// <summary>The Tools menu jobs: versions, compiled manuscript, HTML export, statistics.</summary>
     public class ManuscriptTests
     {
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, Private).GetValue(owner);
-        }
-
-        /// <summary>Runs a main-form menu handler as its menu item would.</summary>
-        private static void Do(string handler)
-        {
-            typeof(frmMain).GetMethod(handler, Private).Invoke(App.Form, new object[] { null, EventArgs.Empty });
-        }
-
         /// <summary>Types the text into the document's view and saves it as the view does.</summary>
         private static void Write(int id, string text)
         {
@@ -43,12 +29,12 @@ namespace StoryBox.Tests
                 if (dialog != null)
                 {
                     timer.Dispose();
-                    ((CheckBox)Field(dialog, "chkRetain")).Checked = retain;
-                    ((Button)Field(dialog, button)).PerformClick();
+                    App.Field<CheckBox>(dialog, "chkRetain").Checked = retain;
+                    App.Field<Button>(dialog, button).PerformClick();
                 }
             };
             timer.Start();
-            Do("miSaveVersion_Click");
+            App.Handle(App.Form, "miSaveVersion_Click");
         }
 
         [Fact]
@@ -80,8 +66,8 @@ namespace StoryBox.Tests
             Program.Project.OpenDocument(10).Include = false;
             Program.Project.OpenDocument(10).SaveSettings();
 
-            Do("miManuscript_Click");
-            RichTextBox view = (RichTextBox)Field(Field(App.Form, "m_manuscript"), "richTextBox1");
+            App.Handle(App.Form, "miManuscript_Click");
+            RichTextBox view = App.Field<RichTextBox>(App.Field<object>(App.Form, "m_manuscript"), "richTextBox1");
             Assert.Equal("Anna # Bert Dora", Regex.Replace(view.Text, @"\s+", " ").Trim());
             Write(12, "Dora again");
             Assert.EndsWith("Dora again", view.Text.TrimEnd());
@@ -124,7 +110,7 @@ namespace StoryBox.Tests
             App.Query(file, "update daily_word_count set day = '" + DateTime.Today.AddDays(-1).ToShortDateString() + "'");
             App.Form.OpenProject(file);
             Write(8, "one two three four five six seven eight nine");
-            Do("miStatistics_Click");
+            App.Handle(App.Form, "miStatistics_Click");
             string page = Program.Project.GetStatisticsPage();
             App.Form.CloseProject();
 

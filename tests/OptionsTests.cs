@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using storybox;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -10,19 +9,6 @@ namespace StoryBox.Tests
     /// <summary>Options, default document properties, templates, themes, smart quotes and import, as the main form runs them.</summary>
     public class OptionsTests
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, Any).GetValue(form);
-        }
-
-        /// <summary>Runs a form's own event handler, as a click or the Load event would.</summary>
-        private static void Handle(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
-
         [Fact]
         public void OptionsOkKeepsSettingsAcrossARestartAndSpacingInTwips()
         {
@@ -33,10 +19,10 @@ namespace StoryBox.Tests
             {
                 using (OptionsForm options = new OptionsForm())
                 {
-                    Handle(options, "OptionsForm_Load");
-                    Field<RadCheckBox>(options, "chkShowSessionTime").Checked = !sessionTime;
-                    Field<RadSpinEditor>(options, "txtParagraphSpaceAbove").Value = 6;
-                    Handle(options, "btnOk_Click");
+                    App.Handle(options, "OptionsForm_Load");
+                    App.Field<RadCheckBox>(options, "chkShowSessionTime").Checked = !sessionTime;
+                    App.Field<RadSpinEditor>(options, "txtParagraphSpaceAbove").Value = 6;
+                    App.Handle(options, "btnOk_Click");
                 }
                 Program.Initialize();
                 Assert.Equal(!sessionTime, Program.ShowSessionTime);
@@ -58,8 +44,8 @@ namespace StoryBox.Tests
             {
                 using (DefaultDocProps props = new DefaultDocProps())
                 {
-                    Field<RadCheckBox>(props, "chkPageBreak").Checked = pageBreak == 0;
-                    Handle(props, "btnOk_Click");
+                    App.Field<RadCheckBox>(props, "chkPageBreak").Checked = pageBreak == 0;
+                    App.Handle(props, "btnOk_Click");
                 }
                 App.NewProject();
                 Assert.Equal(pageBreak == 0, Program.Project.NewDocument((int)SBProject.Folders.Notes, -1, "Note", SBDocument.DocumentTypes.Document, 0).PageBreak);
@@ -111,7 +97,7 @@ namespace StoryBox.Tests
         {
             string file = App.NewProject();
             bool smartQuotes = Program.Project.SmartQuotes;
-            Handle(App.Form, "miSmartQuotes_Click");
+            App.Handle(App.Form, "miSmartQuotes_Click");
             Assert.Equal(!smartQuotes, Program.Project.SmartQuotes);
             App.Form.CloseProject();
             Assert.Equal((!smartQuotes).ToString(), App.Query(file, "select value from project_properties where name = 'smartquotes'"));
@@ -126,11 +112,11 @@ namespace StoryBox.Tests
             App.Form.CloseProject();
             using (ImportWizard wizard = new ImportWizard())
             {
-                Field<RadTextBox>(wizard, "txtImportFilePath").Text = rtf;
-                Field<RadTextBox>(wizard, "txtProjectFolder").Text = folder;
-                Field<RadTextBox>(wizard, "txtProjectName").Text = "Imported";
-                Assert.True(Field<RadButton>(wizard, "btnNext").Enabled);
-                Handle(wizard, "btnNext_Click");
+                App.Field<RadTextBox>(wizard, "txtImportFilePath").Text = rtf;
+                App.Field<RadTextBox>(wizard, "txtProjectFolder").Text = folder;
+                App.Field<RadTextBox>(wizard, "txtProjectName").Text = "Imported";
+                Assert.True(App.Field<RadButton>(wizard, "btnNext").Enabled);
+                App.Handle(wizard, "btnNext_Click");
                 App.Form.ImportProject(wizard.ProjectPath, wizard.ImportFile);
             }
             App.Form.CloseProject();

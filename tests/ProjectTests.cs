@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using storybox;
 using Telerik.WinControls.UI;
@@ -11,38 +10,9 @@ namespace StoryBox.Tests
 {
     public class ProjectTests
     {
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        /// <summary>Runs a main-form menu handler as its menu item would.</summary>
-        private static void Do(string handler, object sender = null)
-        {
-            typeof(frmMain).GetMethod(handler, Private).Invoke(App.Form, new object[] { sender, EventArgs.Empty });
-        }
-
-        private static T Field<T>(string name)
-        {
-            return (T)typeof(frmMain).GetField(name, Private).GetValue(App.Form);
-        }
-
         private static string Q(string file, string sql)
         {
             return Convert.ToString(App.Query(file, sql));
-        }
-
-        /// <summary>Gives the next modal message box this answer, so the test does not block on it.</summary>
-        private static void Answer(DialogResult result)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (box != null)
-                {
-                    timer.Dispose();
-                    box.DialogResult = result;
-                }
-            };
-            timer.Start();
         }
 
         private static string Children(int parentId)
@@ -93,16 +63,16 @@ namespace StoryBox.Tests
             string file = App.NewProject();
             App.Form.CloseProject();
             App.Query(file, "update project_properties set value = 'True' where name = 'open'");
-            Answer(DialogResult.Cancel);
+            App.Answer(DialogResult.Cancel);
             App.Form.OpenProject(file);
             Assert.Null(Program.Project);
-            Answer(DialogResult.OK);
+            App.Answer(DialogResult.OK);
             App.Form.OpenProject(file);
             Assert.NotNull(Program.Project);
             App.Form.CloseProject();
 
             App.Query(file, "update project_properties set value = '9.0.200' where name = 'projectversion'");
-            Answer(DialogResult.OK);
+            App.Answer(DialogResult.OK);
             App.Form.OpenProject(file);
             Assert.Null(Program.Project);
             Assert.True(File.Exists(file + ".1.bak"));
@@ -135,7 +105,7 @@ namespace StoryBox.Tests
         {
             string file = App.NewProject();
             App.Form.Show();
-            EventHandler onClick = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), App.Form, typeof(frmMain).GetMethod("OnNewDocumentClick", Private));
+            EventHandler onClick = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), App.Form, "OnNewDocumentClick");
             foreach (SBDocument.DocumentTypes type in new[] { SBDocument.DocumentTypes.Story, SBDocument.DocumentTypes.Act,
                 SBDocument.DocumentTypes.Chapter, SBDocument.DocumentTypes.Scene, SBDocument.DocumentTypes.Picture })
             {
@@ -146,7 +116,7 @@ namespace StoryBox.Tests
             RadMenuItem document = App.Form.GetNewDocumentMenuItem(SBDocument.DocumentTypes.Document, onClick);
             onClick(document.Items[1], EventArgs.Empty);
             Assert.True(App.Form.IsFileDrawerInEditMode());
-            Field<TextBox>("txtRename").Text = "Journal";
+            App.Field<TextBox>(App.Form, "txtRename").Text = "Journal";
             App.Form.EndFileDrawerEdit();
             App.Form.CloseProject();
 
@@ -167,9 +137,9 @@ namespace StoryBox.Tests
             Assert.Equal("10,9,8", Q(file, "select group_concat(id) from (select id from documents where parent = 7 order by precedence)"));
 
             App.Form.OpenDocument(9);
-            Do("miCut_Click");
+            App.Handle(App.Form, "miCut_Click");
             App.Form.OpenDocument(5);
-            Do("miPaste_Click");
+            App.Handle(App.Form, "miPaste_Click");
             Assert.True(App.Form.DocumentHasChildren(5));
             Assert.Equal("5", App.Form.FindDocNode(9).RootNode.Name);
             Assert.Equal("10:0,8:1", Q(file, "select group_concat(id || ':' || precedence) from (select * from documents where parent = 7 order by precedence)"));
@@ -184,7 +154,7 @@ namespace StoryBox.Tests
             App.Form.AddNewDocumentToParent("Opening", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(7));
             App.Form.ChangeNodePrecedence(9, -1);
             App.Form.OpenDocument(7);
-            Do("miDuplicate_Click");
+            App.Handle(App.Form, "miDuplicate_Click");
             Assert.Equal("Chapter,Chapter", Children(1));
             Assert.Equal("Opening,Scene", Children(10));
             App.Form.CloseProject();
@@ -197,19 +167,19 @@ namespace StoryBox.Tests
             string file = App.NewProject();
             App.Form.AddNewDocumentToParent("Aside", SBDocument.DocumentTypes.Document, Program.Project.OpenDocument(5));
             App.Form.OpenDocument(7);
-            Do("miMoveToTrash_Click");
+            App.Handle(App.Form, "miMoveToTrash_Click");
             Assert.Equal("6", App.Form.FindDocNode(8).RootNode.Name);
-            Assert.Same(App.Form.FindDocNode(7), Field<RadTreeView>("treeFileDrawer").SelectedNode);
+            Assert.Same(App.Form.FindDocNode(7), App.Field<RadTreeView>(App.Form, "treeFileDrawer").SelectedNode);
             Assert.True(Program.Project.IsInTrash(8));
 
             App.Form.OpenDocument(8);
-            Answer(DialogResult.Yes);
-            Do("miDelete_Click");
+            App.Answer(DialogResult.Yes);
+            App.Handle(App.Form, "miDelete_Click");
             Assert.Null(App.Form.FindDocNode(8));
             App.Form.OpenDocument(9);
-            Do("miMoveToTrash_Click");
-            Answer(DialogResult.Yes);
-            Do("miEmptyTrash_Click");
+            App.Handle(App.Form, "miMoveToTrash_Click");
+            App.Answer(DialogResult.Yes);
+            App.Handle(App.Form, "miEmptyTrash_Click");
             Assert.False(App.Form.DocumentHasChildren(6));
             App.Form.CloseProject();
             Assert.Equal("6", Q(file, "select group_concat(id) from documents where id > 5"));
@@ -220,10 +190,10 @@ namespace StoryBox.Tests
         {
             string file = App.NewProject();
             App.Form.OpenDocument(2);
-            Do("miMoveToTrash_Click");
+            App.Handle(App.Form, "miMoveToTrash_Click");
             for (int id = 2; id <= 6; id++)
             {
-                Answer(DialogResult.OK);
+                App.Answer(DialogResult.OK);
                 Program.Project.DeleteDocument(id);
             }
             App.Form.CloseProject();
@@ -235,10 +205,10 @@ namespace StoryBox.Tests
         {
             string file = App.NewProject();
             App.Form.OpenDocument(8);
-            Field<ToolStripComboBox>("cboStatus").SelectedItem = "Second Draft";
-            Do("miInclude_Click");
-            Do("miPageBreak_Click");
-            Do("miPreserveFormat_Click");
+            App.Field<ToolStripComboBox>(App.Form, "cboStatus").SelectedItem = "Second Draft";
+            App.Handle(App.Form, "miInclude_Click");
+            App.Handle(App.Form, "miPageBreak_Click");
+            App.Handle(App.Form, "miPreserveFormat_Click");
             Assert.Equal("2,0,1,1", Q(file, "select status || ',' || msinclude || ',' || page_break || ',' || preserve_formatting from documents where id = 8"));
             App.Form.CloseProject();
         }

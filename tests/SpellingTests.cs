@@ -13,8 +13,6 @@ namespace StoryBox.Tests
 {
     public class SpellingTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
         private DocumentView view;
 
         /// <summary>
@@ -37,17 +35,6 @@ namespace StoryBox.Tests
             App.Form.Hide();
         }
 
-        /// <summary>Runs a private method of the view (a menu or button handler) or of another object.</summary>
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(target, args);
-        }
-
-        private T Field<T>(string name)
-        {
-            return (T)typeof(DocumentView).GetField(name, Any).GetValue(view);
-        }
-
         /// <summary>
         /// Runs a menu or button handler of the view; a message box it shows is closed and its
         /// text returned (null when none shows).
@@ -62,12 +49,12 @@ namespace StoryBox.Tests
                     Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                     if (box != null)
                     {
-                        text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+                        text = App.Field<string>(box, "msgbox_text");
                         box.Close();
                     }
                 };
                 timer.Start();
-                Call(view, handler, view, EventArgs.Empty);
+                App.Call(view, handler, view, EventArgs.Empty);
             }
             return text;
         }
@@ -81,7 +68,7 @@ namespace StoryBox.Tests
             rt.Select(0, 0);
             Assert.Null(Click("spellCheckMenuItem_Click"));
             Assert.Equal("brwon", rt.SelectedText);
-            Assert.Equal("brown", Field<RadListControl>("lstSuggestions").SelectedItem.Text);
+            Assert.Equal("brown", App.Field<RadListControl>(view, "lstSuggestions").SelectedItem.Text);
             Assert.Equal("Spellcheck complete.", Click("btnChangeSpellingWord_Click"));
             Assert.Equal("The brown fox sleeps.", rt.Text);
         }
@@ -116,18 +103,18 @@ namespace StoryBox.Tests
         {
             RichTextBoxEx rt = OpenScene("The quick fox.");
             rt.Select(6, 0);
-            Call(view, "radContextMenu1_DropDownOpening", view, new CancelEventArgs());
-            RadMenuItem synonyms = Field<RadMenuItem>("synonymsMenuItem");
+            App.Call(view, "radContextMenu1_DropDownOpening", view, new CancelEventArgs());
+            RadMenuItem synonyms = App.Field<RadMenuItem>(view, "synonymsMenuItem");
             Assert.Equal("quick", synonyms.Items[0].Text);
             Telerik.WinControls.RadItem fast = ((RadMenuItem)synonyms.Items.First(i => i.Text == "speedy")).Items.First(i => i.Text == "fast (similar term)");
-            Call(view, "rmis_Click", fast, EventArgs.Empty);
+            App.Call(view, "rmis_Click", fast, EventArgs.Empty);
             Assert.Equal("The fast fox.", rt.Text);
 
             PropertyInfo loaded = typeof(Program).GetProperty("ThesaurusLoaded");
             loaded.SetValue(null, false);
             try
             {
-                Call(view, "radContextMenu1_DropDownOpening", view, new CancelEventArgs());
+                App.Call(view, "radContextMenu1_DropDownOpening", view, new CancelEventArgs());
                 Assert.Equal("Thesaurus Unavailable", synonyms.Text);
                 Assert.False(synonyms.Enabled);
             }
@@ -147,7 +134,7 @@ namespace StoryBox.Tests
             Environment.CurrentDirectory = dir;
             try
             {
-                Assert.True((bool)Call(thes, "Convert", name + ".dat"));
+                Assert.True((bool)App.Call(thes, "Convert", name + ".dat"));
             }
             finally
             {
@@ -161,11 +148,11 @@ namespace StoryBox.Tests
         {
             ConvertThesaurus("spelltest", "UTF-8\nquick|2\n(adj)|fast|speedy\n(adj)|nimble\nQuick|1\n(noun)|dup\n");
             object thes = Activator.CreateInstance(typeof(Program).Assembly.GetType("storybox.Thesaurus"), true);
-            Assert.True((bool)Call(thes, "Load", "spelltest.thes"));
-            ThesResult result = (ThesResult)Call(thes, "Lookup", "QUICK");
+            Assert.True((bool)App.Call(thes, "Load", "spelltest.thes"));
+            ThesResult result = (ThesResult)App.Call(thes, "Lookup", "QUICK");
             Assert.Equal(new[] { "fast", "nimble" }, result.Meanings.Select(m => m.Description));
             Assert.Equal(new[] { "fast", "speedy" }, result.Meanings[0].Synonyms);
-            Assert.Null(Call(thes, "Lookup", "slow"));
+            Assert.Null(App.Call(thes, "Lookup", "slow"));
         }
 
         /// <summary>
@@ -181,7 +168,7 @@ namespace StoryBox.Tests
             File.WriteAllText(Path.Combine(dir, "stemtest.dic"), "2\nwalk/D\tpo:verb\nstroll/D\tpo:verb\n");
             using (Hunspell hunspell = new Hunspell(Path.Combine(dir, "stemtest.aff"), Path.Combine(dir, "stemtest.dic")))
             {
-                ThesResult result = (ThesResult)Call(thes, "Lookup", "walked", hunspell);
+                ThesResult result = (ThesResult)App.Call(thes, "Lookup", "walked", hunspell);
                 Assert.Equal("stroll", result.Meanings.Single().Description);
                 Assert.Equal(new[] { "strolled" }, result.Meanings.Single().Synonyms);
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using storybox;
 using Telerik.WinControls.UI;
@@ -15,18 +14,6 @@ namespace StoryBox.Tests
     /// </summary>
     public class ViewTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        private static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, Any).GetValue(owner);
-        }
-
-        private static void Call(object owner, string method, object arg = null)
-        {
-            owner.GetType().GetMethod(method, Any).Invoke(owner, new object[] { null, arg ?? EventArgs.Empty });
-        }
-
         private static DocumentView Open(int id)
         {
             App.Form.OpenDocument(id);
@@ -36,7 +23,7 @@ namespace StoryBox.Tests
         private static RadGridView Outline(DocumentView view)
         {
             view.OutlinePageSelected = true;
-            return Get<RadGridView>(view, "gvOutline");
+            return App.Field<RadGridView>(view, "gvOutline");
         }
 
         private static GridViewRowInfo Row(RadGridView grid, int id)
@@ -96,7 +83,7 @@ namespace StoryBox.Tests
             Assert.False(Row(grid, 7).IsExpanded);
 
             RadMenuItem scene = App.Form.GetNewDocumentMenuItem(SBDocument.DocumentTypes.Scene, null);
-            view.GetType().GetMethod("OnAddDocumentToOutline", Any).Invoke(view, new object[] { scene, EventArgs.Empty });
+            App.Call(view, "OnAddDocumentToOutline", scene, EventArgs.Empty);
             Assert.Equal("1", Row(grid, 9).Cells["colParent"].Value);
             App.Form.AddNewDocumentToParent("Deep", SBDocument.DocumentTypes.Scene, Program.Project.GetDocument(8));
             Assert.Equal("8", Row(grid, 10).Cells["colParent"].Value);
@@ -110,20 +97,20 @@ namespace StoryBox.Tests
             DocumentView view = Open(1);
             Assert.True(view.StoryboardPageSelected);
             IndexCard first = Card(view, 0);
-            Assert.Same(Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft], Get<RadButton>(first, "btnLeft").Image);
-            Get<RichTextBox>(first, "txtTitle").Text = "Opening";
-            Get<RichTextBoxEx>(first, "txtSynopsis").Text = "The storm";
+            Assert.Same(Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft], App.Field<RadButton>(first, "btnLeft").Image);
+            App.Field<RichTextBox>(first, "txtTitle").Text = "Opening";
+            App.Field<RichTextBoxEx>(first, "txtSynopsis").Text = "The storm";
 
-            Call(first, "btnRight_Click");
+            App.Handle(first, "btnRight_Click");
             Assert.Same(first, Card(view, 1));
 
-            HScrollBar size = Get<HScrollBar>(view, "radHScrollBar1");
+            HScrollBar size = App.Field<HScrollBar>(view, "radHScrollBar1");
             size.Value = 300;
-            Call(view, "radHScrollBar1_Scroll", new ScrollEventArgs(ScrollEventType.EndScroll, 300));
+            App.Call(view, "radHScrollBar1_Scroll", null, new ScrollEventArgs(ScrollEventType.EndScroll, 300));
             Assert.Equal(300, Program.IndexCardSize);
             Assert.Equal(300, first.Width);
 
-            Call(first, "btnViewDocument_Click");
+            App.Handle(first, "btnViewDocument_Click");
             Assert.Equal(7, App.Form.ActiveDocView.BaseDocument.ID);
             App.Form.CloseProject();
             Assert.Equal("Opening", App.Query(file, "select title from documents where id = 7"));
@@ -138,8 +125,8 @@ namespace StoryBox.Tests
             App.Form.AddNewDocumentToParent("B", SBDocument.DocumentTypes.Chapter, Program.Project.GetDocument(1));
             App.Form.AddNewDocumentToParent("C", SBDocument.DocumentTypes.Chapter, Program.Project.GetDocument(1));
             DocumentView view = Open(1);
-            Call(Card(view, 2), "btnLeft_Click");
-            Call(Card(view, 0), "btnLeft_Click");
+            App.Handle(Card(view, 2), "btnLeft_Click");
+            App.Handle(Card(view, 0), "btnLeft_Click");
             Assert.Equal("7,10,9", App.Query(file, "select group_concat(id) from (select id from documents where parent = 1 order by precedence)"));
             Assert.Equal(3L, App.Query(file, "select count(distinct precedence) from documents where parent = 1 and precedence between 0 and 2"));
         }
@@ -153,10 +140,10 @@ namespace StoryBox.Tests
             new Bitmap(8, 8).Save(image);
             Program.StoryBoardBackgroundImage = image;
             Assert.Equal(8, view.pnlStoryboard.BackgroundImage.Width);
-            Call(view, "miDefaultSBBackgroundImage_Click");
+            App.Handle(view, "miDefaultSBBackgroundImage_Click");
             Assert.True(Program.StoryBoardDefaultThemeImage);
             Assert.Equal(64, view.pnlStoryboard.BackgroundImage.Width);
-            Call(view, "miClearSBBackImage_Click");
+            App.Handle(view, "miClearSBBackImage_Click");
             Assert.Null(view.pnlStoryboard.BackgroundImage);
             Assert.Equal("", Program.ReadSetting("storyboardbackgroundimage", null));
         }
@@ -172,7 +159,7 @@ namespace StoryBox.Tests
             App.Form.CloseProject();
             App.Form.OpenProject(file);
             view = Open(pic.ID);
-            Assert.Equal(20, Get<PictureBox>(view, "pictureBox1").Image.Width);
+            Assert.Equal(20, App.Field<PictureBox>(view, "pictureBox1").Image.Width);
         }
 
         [Fact]
