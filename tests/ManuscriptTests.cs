@@ -128,10 +128,11 @@ namespace StoryBox.Tests
         {
             string file = App.NewProject();
             App.Query(file, "update project_properties set value = '1' where name = 'max_versions_to_keep'");
+            SaveVersion("btnSave", false);
             SaveVersion("btnSave", true);
-            SaveVersion("btnSave", true);
-            SaveVersion("btnCancel", true);
-            Assert.Equal(new[] { true, true }, Program.Project.GetVersions().Select(v => v.Retain));
+            SaveVersion("btnSave", false);
+            SaveVersion("btnCancel", false);
+            Assert.Equal(new[] { false, true }, Program.Project.GetVersions().Select(v => v.Retain));
             App.Form.CloseProject();
         }
     }

@@ -69,6 +69,17 @@ namespace storybox
                 {
                     m_docView.SaveDocument();
                     Program.Project.SaveVersion(dlg.VersionName, dlg.VersionComment, dlg.Retain);
+
+                    // Past max_versions_to_keep (0 keeps all) the oldest versions go, the retained ones excepted.
+                    int max = Convert.ToInt32(Program.Project.LoadValue("max_versions_to_keep", "0"));
+                    int kept = 0;
+                    foreach (SBProject.DocumentVersion version in Program.Project.GetVersions())
+                    {
+                        if (max > 0 && !version.Retain && ++kept > max)
+                        {
+                            Program.Project.DeleteVersion(version.ID);
+                        }
+                    }
                 }
             }
         }
