@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -89,12 +90,19 @@ namespace StoryBox.Tests
             App.Form.CloseProject();
             App.Query(file, "drop table stories");
             App.Query(file, "update documents set storyid = 0");
-            App.Query(file, "update project_properties set value = '1.2.99' where name = 'projectversion'");
+            App.Query(file, "drop table binaries");
+            App.Query(file, "delete from daily_word_count");
+            App.Query(file, "insert into daily_word_count (day, wordcount) values ('12/1/2026', 10), ('12/2/2026', 20)");
+            App.Query(file, "update project_properties set value = '1.1.86' where name = 'projectversion'");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             App.Form.OpenProject(file);
+            CultureInfo.CurrentCulture = culture;
             Assert.NotNull(Program.Project.Stories[1]);
             App.Form.CloseProject();
 
-            Assert.Equal("1.2.99", Q(file + ".1.bak", "select value from project_properties where name = 'projectversion'"));
+            Assert.Equal("1.1.86", Q(file + ".1.bak", "select value from project_properties where name = 'projectversion'"));
+            Assert.Equal("01.12.2026=10 02.12.2026=20", Q(file, "select group_concat(day || '=' || wordcount, ' ') from daily_word_count where wordcount > 0 order by day"));
             Assert.Equal("1.5.120", Q(file, "select value from project_properties where name = 'projectversion'"));
             Assert.Equal("Story", Q(file, "select title from stories where id = 1"));
             Assert.Equal("1", Q(file, "select storyid from documents where id = 8"));
