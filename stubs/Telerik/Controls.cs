@@ -144,11 +144,8 @@ namespace Telerik.WinControls.UI
         {
             get
             {
-                // Typed text becomes the value only once validated, which Mono leaves to leaving the box.
-                if (UserEdit)
-                {
-                    ValidateEditText();
-                }
+                // Mono takes typed text into the value only when validated, and does not mark it as a user edit.
+                ValidateEditText();
                 return base.Value;
             }
             set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
