@@ -104,6 +104,7 @@ namespace Telerik.WinControls.UI
     {
         public RadCheckBox()
         {
+            AutoSize = true;
             RootElement = new RootRadElement(this);
         }
 
