@@ -715,37 +715,13 @@ namespace storybox
         #region Words
 
         /// <summary>
-        /// Counts runs of letters, digits and punctuation in the text; a punctuation mark with
-        /// white space on both sides is not counted (the rule of SBDocument.CountWords).
+        /// Counts the words of the text by the rule of SBDocument.CountWords: runs of letters, digits
+        /// and punctuation, a punctuation mark with white space on both sides not counted.
         /// </summary>
         public int CountWords()
         {
-            string text = Text;
-            int count = 0;
-            bool inWord = true;
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (char.IsLetterOrDigit(c) || char.IsPunctuation(c))
-                {
-                    char prev = i > 0 ? text[i - 1] : ' ';
-                    char next = i + 1 < text.Length ? text[i + 1] : ' ';
-                    if (char.IsWhiteSpace(prev) && char.IsPunctuation(c) && char.IsWhiteSpace(next))
-                    {
-                        inWord = true;
-                    }
-                    else if (inWord)
-                    {
-                        count++;
-                        inWord = false;
-                    }
-                }
-                else
-                {
-                    inWord = true;
-                }
-            }
-            return count;
+            // A throwaway document applies the rule; its own count is not kept.
+            return new SBDocument().CountWords(Text);
         }
 
         private string SearchText
