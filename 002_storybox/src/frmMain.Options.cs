@@ -52,11 +52,7 @@ namespace storybox
         /// </summary>
         public void ImportProject(string fileName, string importFile)
         {
-            CloseProject();
-            Program.CurrentProjectFileName = fileName;
-            Program.Project = new SBProject();
-
-            if (Program.Project.Create(fileName, true) && Program.Project.Load())
+            if (CreateProject(fileName, true))
             {
                 SBDocument story = Program.Project.OpenDocument((int)SBProject.Folders.Story);
                 SBDocument chapter = Program.Project.NewDocument(story.ID, -1, Path.GetFileNameWithoutExtension(importFile), SBDocument.DocumentTypes.Chapter, story.StoryID);
@@ -65,10 +61,6 @@ namespace storybox
                 chapter.CountWordsInBody();
                 chapter.SaveDocument();
                 ProjectOpened();
-            }
-            else
-            {
-                DropProject();
             }
         }
     }

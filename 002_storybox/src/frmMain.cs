@@ -67,6 +67,18 @@ namespace storybox
 
         public void NewProject(string fileName)
         {
+            if (CreateProject(fileName, false))
+            {
+                ProjectOpened();
+            }
+        }
+
+        /// <summary>
+        /// Closes the open project, then creates and loads a new one; an imported project gets
+        /// only the root folders. False, with nothing open, when that fails.
+        /// </summary>
+        private bool CreateProject(string fileName, bool importing)
+        {
             CloseProject();
             Program.CurrentProjectFileName = fileName;
 
@@ -74,14 +86,12 @@ namespace storybox
             // opens the connection itself, and Load marks the project open.
             Program.Project = new SBProject();
 
-            if (Program.Project.Create(fileName, false) && Program.Project.Load())
+            if (Program.Project.Create(fileName, importing) && Program.Project.Load())
             {
-                ProjectOpened();
+                return true;
             }
-            else
-            {
-                DropProject();
-            }
+            DropProject();
+            return false;
         }
 
         private void miOpenProject_Click(object sender, EventArgs e)
