@@ -50,7 +50,7 @@ namespace storybox
                 // A page break asked for by an empty document, such as a chapter without text,
                 // goes before the next part written.
                 pageBreak |= doc.PageBreak;
-                if (doc.Body.Length > 0 || (IncludeSynopsis && doc.Synopsis.Length > 0) || (IncludeNotes && doc.Notes.Length > 0))
+                if (HasText(doc.Body) || (IncludeSynopsis && HasText(doc.Synopsis)) || (IncludeNotes && HasText(doc.Notes)))
                 {
                     if (pageBreak && !first)
                     {
@@ -76,6 +76,18 @@ namespace storybox
                 previous = doc;
             }
             return merger.GetDocument();
+        }
+
+        /// <summary>
+        /// An RTF body without text, such as the Story folder's, counts as empty.
+        /// </summary>
+        static bool HasText(string text)
+        {
+            using (RichTextBoxEx rtb = new RichTextBoxEx())
+            {
+                rtb.SetRTF(text);
+                return rtb.Text.Trim().Length > 0;
+            }
         }
 
         /// <summary>

@@ -448,9 +448,10 @@ namespace storybox
                 // fix another hole - clear document control on doc unload
                 rtDocument.Clear();
                 // The cached counts are reset so the next document's first TextChanged compares
-                // against zero.
+                // against zero; an empty document raises none, so the label shows the reset count.
                 lastLen = 0;
                 lastWords = 0;
+                lblWordCount.Text = "Words: " + lastWords;
                 lastPosition = 0;
             }
 

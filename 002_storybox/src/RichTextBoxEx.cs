@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Text;
@@ -169,7 +170,7 @@ namespace storybox
         /// </summary>
         public new string Rtf
         {
-            get { return WriteAlignment(WriteUnicode(base.Rtf, Text)); }
+            get { return WriteAlignment(WriteUnicode(base.Rtf, Text), 0); }
             set
             {
                 // Mono drops the character formats loaded before the handle exists once it makes
@@ -194,19 +195,20 @@ namespace storybox
             }
         }
 
-        /// <summary>The RTF of the selection, with the characters above 255 written as in Rtf.</summary>
+        /// <summary>The RTF of the selection, with the characters above 255 and the alignment written as in Rtf.</summary>
         public new string SelectedRtf
         {
-            get { return WriteUnicode(base.SelectedRtf, SelectedText); }
+            get { return WriteAlignment(WriteUnicode(base.SelectedRtf, SelectedText), SelectionStart); }
             set { base.SelectedRtf = value; }
         }
 
         /// <summary>
         /// Mono's RichTextBox shows the alignment it reads (\qc, \qr) but does not write it: here
         /// each paragraph whose alignment differs from the one before gets \ql, \qc or \qr after
-        /// the \pard or \par that starts it. The selection and the scroll position are put back.
+        /// the \pard or \par that starts it; the first starts at <paramref name="paragraph"/>. The
+        /// selection and the scroll position are put back.
         /// </summary>
-        private string WriteAlignment(string rtf)
+        private string WriteAlignment(string rtf, int paragraph)
         {
             if (KeepsParagraphWords)
             {
@@ -216,7 +218,6 @@ namespace storybox
             int start = SelectionStart;
             int length = SelectionLength;
             int top = ScrollTop;
-            int paragraph = 0;
             HorizontalAlignment current = HorizontalAlignment.Left;
             m_busy = true;
             try
@@ -447,9 +448,11 @@ namespace storybox
         }
 
         /// <summary>
-        /// Applies <paramref name="change"/> to each run of one font in the selection. A run's end
-        /// is found by binary search, since SelectionFont is null when the selection mixes fonts.
-        /// With no selection the font for new typing is changed.
+        /// Applies <paramref name="change"/> to each run of one font in the selection. Mono's
+        /// SelectionFont is reliable only for one character of an unwrapped line, so the runs are
+        /// read one character at a time with the lines unwrapped, all before any is changed: a
+        /// run ending at a line break also changes the next line's first character, which the
+        /// next run then sets again. With no selection the font for new typing is changed.
         /// </summary>
         private void ChangeRunFonts(Func<Font, Font> change)
         {
@@ -461,36 +464,32 @@ namespace storybox
                 return;
             }
             int end = start + length;
+            bool wordWrap = WordWrap;
             m_busy = true;
+            WordWrap = false;
             try
             {
-                int pos = start;
-                while (pos < end)
+                // The start and the font of each run.
+                List<KeyValuePair<int, Font>> runs = new List<KeyValuePair<int, Font>>();
+                for (int pos = start; pos < end; pos++)
                 {
                     Select(pos, 1);
                     Font font = SelectionFont ?? Font;
-                    int low = 1;
-                    int high = end - pos;
-                    while (low < high)
+                    if (runs.Count == 0 || !font.Equals(runs[runs.Count - 1].Value))
                     {
-                        int mid = (low + high + 1) / 2;
-                        Select(pos, mid);
-                        if (font.Equals(SelectionFont))
-                        {
-                            low = mid;
-                        }
-                        else
-                        {
-                            high = mid - 1;
-                        }
+                        runs.Add(new KeyValuePair<int, Font>(pos, font));
                     }
-                    Select(pos, low);
-                    SelectionFont = change(font);
-                    pos += low;
+                }
+                for (int i = 0; i < runs.Count; i++)
+                {
+                    int runEnd = i + 1 < runs.Count ? runs[i + 1].Key : end;
+                    Select(runs[i].Key, runEnd - runs[i].Key);
+                    SelectionFont = change(runs[i].Value);
                 }
             }
             finally
             {
+                WordWrap = wordWrap;
                 Select(start, length);
                 m_busy = false;
             }

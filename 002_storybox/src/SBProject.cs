@@ -2427,9 +2427,10 @@ namespace storybox
         private SBDocument MakeDocumentFromDocument(SBDocument doc, int newParent)
         {
             int curParent = doc.ID;
-            SBDocument newDoc = NewDocument(newParent, -1, doc.Title, doc.RealDocType, doc.StoryID);
+            SBDocument newDoc = NewDocument(newParent, -1, doc.Title, doc.RealDocType, OpenDocument(newParent).StoryID);
 
             newDoc.Body = doc.Body;
+            newDoc.WordCount = doc.WordCount;
             newDoc.Include = doc.Include;
             newDoc.LastView = doc.LastView;
             newDoc.Notes = doc.Notes;

@@ -115,8 +115,8 @@ namespace storybox
             this.treeFileDrawer.SelectedNodeChanged += this.treeFileDrawer_SelectedNodeChanged;
             this.treeFileDrawer.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeFileDrawer_MouseDown);
             this.ctxFileDrawer.Items.AddRange(new Telerik.WinControls.RadItem[] { this.ctxSeparator,
-                ContextItem("Rename", this.miRename_Click), ContextItem("Duplicate", this.miDuplicate_Click),
-                ContextItem("Move To Trash", this.miMoveToTrash_Click) });
+                ContextItem("Rename", this.miRename_Click), this.ctxDuplicate = ContextItem("Duplicate", this.miDuplicate_Click),
+                this.ctxMoveToTrash = ContextItem("Move To Trash", this.miMoveToTrash_Click) });
             this.ctxFileDrawer.DropDownOpening += new System.ComponentModel.CancelEventHandler(this.ctxFileDrawer_DropDownOpening);
             this.ctxManager.SetRadContextMenu(this.treeFileDrawer, this.ctxFileDrawer);
 
@@ -255,6 +255,8 @@ namespace storybox
         private System.Windows.Forms.ToolStripButton btnWholeWord;
         private Telerik.WinControls.UI.RadContextMenu ctxFileDrawer;
         private Telerik.WinControls.UI.RadMenuSeparatorItem ctxSeparator;
+        private Telerik.WinControls.UI.RadMenuItem ctxDuplicate;
+        private Telerik.WinControls.UI.RadMenuItem ctxMoveToTrash;
         private Telerik.WinControls.UI.RadContextMenuManager ctxManager;
         private System.Windows.Forms.Timer timerSession;
     }

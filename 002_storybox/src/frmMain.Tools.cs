@@ -162,7 +162,16 @@ namespace storybox
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
                 m_docView.SaveDocument();
-                ExportHTML(ManuscriptRoot, dlg.FileName);
+
+                try
+                {
+                    ExportHTML(ManuscriptRoot, dlg.FileName);
+                }
+                catch (Exception ex)
+                {
+                    Program.HandleException(ex, dlg.FileName);
+                    ShowMessageBox(ex.Message, "Export HTML", MessageBoxButtons.OK);
+                }
             }
         }
 

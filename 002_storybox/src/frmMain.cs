@@ -938,6 +938,9 @@ namespace storybox
             {
                 ctxFileDrawer.Items.Insert(i, GetNewDocumentMenuItem(types[i], OnNewDocumentClick));
             }
+
+            ctxDuplicate.Enabled = MovableDocument != null;
+            ctxMoveToTrash.Enabled = MovableDocument != null;
         }
 
         private void miDocument_DropDownOpening(object sender, EventArgs e)
@@ -1039,7 +1042,13 @@ namespace storybox
             }
 
             int parentId = doc.Parent;
-            ReleaseShownDocumentUnder(doc.ID);
+
+            // DeleteDocument refuses the root folders, which then stay shown.
+            if (doc.ID >= (int)SBProject.Folders.MAX_FOLDERS)
+            {
+                ReleaseShownDocumentUnder(doc.ID);
+            }
+
             Program.Project.DeleteDocument(doc.ID);
             UpdatePrecedence(parentId);
             RefreshNode(parentId);

@@ -106,13 +106,18 @@ namespace Telerik.WinControls.UI
         {
             this.combo = combo;
             Items = new RadListDataItemCollection(combo.Items);
-            combo.TextChanged += (s, e) =>
+            // Mono raises no TextChanged when an entry is picked, only SelectedIndexChanged.
+            string raisedText = combo.Text;
+            EventHandler raise = (s, e) =>
             {
-                if (!Items.Changing)
+                if (!Items.Changing && combo.Text != raisedText)
                 {
+                    raisedText = combo.Text;
                     TextChanged?.Invoke(this, e);
                 }
             };
+            combo.TextChanged += raise;
+            combo.SelectedIndexChanged += raise;
         }
 
         /// <summary>Raised when the shown text changes, also when the user picks an entry.</summary>
