@@ -69,6 +69,8 @@ namespace StoryBox.Tests
             App.Handle(App.Form, "miManuscript_Click");
             RichTextBox view = App.Field<RichTextBox>(App.Field<object>(App.Form, "m_manuscript"), "richTextBox1");
             Assert.Equal("Anna # Bert Dora", Regex.Replace(view.Text, @"\s+", " ").Trim());
+            // The Story folder's empty body is left out, so the first chapter starts with no break.
+            Assert.StartsWith("Anna", view.Text);
             Write(12, "Dora again");
             Assert.EndsWith("Dora again", view.Text.TrimEnd());
             App.Form.CloseProject();

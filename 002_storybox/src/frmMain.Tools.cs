@@ -82,6 +82,8 @@ namespace storybox
                     }
                 }
             }
+            // Under Mono no control takes typed keys after a modal dialog closes until one is focused.
+            m_docView.rtDocument.Focus();
         }
 
         /// <summary>
