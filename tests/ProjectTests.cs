@@ -165,8 +165,15 @@ namespace StoryBox.Tests
             App.Handle(App.Form, "miDuplicate_Click");
             Assert.Equal("Chapter,Chapter", Children(1));
             Assert.Equal("Opening,Scene", Children(10));
+            // A copied story's documents belong to the copy (15), and a copy keeps its word count.
+            App.Form.AddNewDocumentToParent("Second", SBDocument.DocumentTypes.Story, Program.Project.OpenDocument(1));
+            App.Form.AddNewDocumentToParent("Its chapter", SBDocument.DocumentTypes.Chapter, Program.Project.OpenDocument(13));
+            Program.Project.OpenDocument(14).CountWords("two words");
+            App.Form.OpenDocument(13);
+            App.Handle(App.Form, "miDuplicate_Click");
             App.Form.CloseProject();
             Assert.Equal("Opening,Scene", Q(file, "select group_concat(title) from (select title from documents where parent = 10 order by precedence)"));
+            Assert.Equal("15,2", Q(file, "select storyid || ',' || wordcount from documents where parent = 15"));
         }
 
         [Fact]
@@ -226,14 +233,95 @@ namespace StoryBox.Tests
         {
             App.NewProject();
             SBDocument doc = Program.Project.OpenDocument(8);
-            doc.Body = @"{\rtf1\ansi{\fonttbl{\f0 Courier New;}}\f0\fs20 Plain words\par}";
+            doc.Body = @"{\rtf1\ansi{\fonttbl{\f0 Courier New;}}{\colortbl ;\red255\green0\blue0;}\pard\qc\f0\fs20 Plain \b bold\b0  \cf1 words\cf0\par}";
             doc.PreserveFormat = true;
             string body = doc.Body;
             doc.ChangeBodyFont();
             Assert.Same(body, doc.Body);
             doc.ChangeBodyFont(true);
-            Assert.Contains(Program.DocumentFont.Name, doc.Body);
+            // Every character takes the new face and size; the bold run stays bold.
+            RichTextBoxEx rtb = new RichTextBoxEx { WordWrap = false };
+            rtb.SetRTF(doc.Body);
+            for (int i = 0; i < rtb.TextLength; i++)
+            {
+                rtb.Select(i, 1);
+                Assert.Equal(Program.DocumentFont.Name + Program.DocumentFont.Size, rtb.SelectionFont.Name + rtb.SelectionFont.Size);
+            }
+            rtb.Select(6, 4);
+            Assert.True(rtb.SelectionFont.Bold);
             App.Form.CloseProject();
+        }
+
+        /// <summary>Runs File > Project Settings; once its dialog shows, fills it and presses the button.</summary>
+        private static void RunProjectSettings(Action<ProjectSettings> fill, string button)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                ProjectSettings dialog = Application.OpenForms.OfType<ProjectSettings>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    fill(dialog);
+                    App.Field<Button>(dialog, button).PerformClick();
+                }
+            };
+            timer.Start();
+            App.Handle(App.Form, "miProjectSettings_Click");
+        }
+
+        [Fact]
+        public void ProjectSettingsOkKeepsTitleAuthorAndStoryGoalsAcrossAReopen()
+        {
+            string file = App.NewProject();
+            RunProjectSettings(dialog =>
+            {
+                App.Field<RadTextBox>(dialog, "txtTitle").Text = "Night Train";
+                App.Field<RadTextBox>(dialog, "txtAuthor").Text = "Ann Writer";
+                App.Field<RadSpinEditor>(dialog, "txtStoryWordCountGoal").Value = 80000;
+                App.Field<RadSpinEditor>(dialog, "txtStoryDailyWordCountGoal").Value = 500;
+            }, "btnOk");
+            Assert.EndsWith(" / 80000 words", App.Field<ToolStripStatusLabel>(App.Form, "lblProjectWords").Text);
+            Assert.Equal(500, App.Field<ToolStripProgressBar>(App.Form, "barDaily").Maximum);
+            Assert.Equal("Night Train", Q(file, "select value from project_properties where name = 'title'"));
+            Assert.Equal("80000", Q(file, "select wc_goal from stories where id = 1"));
+            App.Form.CloseProject();
+
+            App.Form.OpenProject(file);
+            Assert.Equal("Night Train", Program.Project.Title);
+            Assert.Equal("Ann Writer", Program.Project.Author);
+            Assert.Equal(80000, Program.Project.Stories[1].WordCountGoal);
+            Assert.Equal(500, Program.Project.Stories[1].DailyWordCountGoal);
+            Assert.Equal(80000, Program.Project.WordCountGoal);
+            App.Form.CloseProject();
+        }
+
+        [Fact]
+        public void ProjectGoalsAreKeptOnlyWhileCalculateGoalsIsOff()
+        {
+            string file = App.NewProject();
+            Program.Project.Stories[1].WordCountGoal = 1000;
+            bool editableWhileOff = false, editableWhileOn = true;
+            RunProjectSettings(dialog =>
+            {
+                App.Field<RadCheckBox>(dialog, "chkCalculateGoals").Checked = false;
+                editableWhileOff = App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Enabled;
+                App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Value = 5000;
+            }, "btnOk");
+            Assert.Equal(5000, Program.Project.WordCountGoal);
+
+            RunProjectSettings(dialog =>
+            {
+                App.Field<RadCheckBox>(dialog, "chkCalculateGoals").Checked = true;
+                editableWhileOn = App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Enabled;
+                App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Value = 7000;
+            }, "btnOk");
+            Assert.True(editableWhileOff);
+            Assert.False(editableWhileOn);
+            Assert.Equal(1000, Program.Project.WordCountGoal);
+            App.Form.CloseProject();
+            Assert.Equal("5000", Q(file, "select value from project_properties where name = 'wordcountgoal'"));
+            Assert.Equal("True", Q(file, "select value from project_properties where name = 'calculategoals'"));
         }
     }
 }

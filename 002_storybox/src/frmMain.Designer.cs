@@ -33,7 +33,8 @@ namespace storybox
             this.barDaily = new System.Windows.Forms.ToolStripProgressBar();
             this.lblStoryWords = new System.Windows.Forms.ToolStripStatusLabel();
             this.barStoryDaily = new System.Windows.Forms.ToolStripProgressBar();
-            this.lblSessionTime = new System.Windows.Forms.ToolStripStatusLabel();
+            this.btnSessionTime = new System.Windows.Forms.ToolStripDropDownButton();
+            this.miPauseSession = new System.Windows.Forms.ToolStripMenuItem("&Pause", null, this.miPauseSession_Click);
             this.cboStatus = new System.Windows.Forms.ToolStripComboBox();
             this.splitMain = new System.Windows.Forms.SplitContainer();
             this.treeFileDrawer = new Telerik.WinControls.UI.RadTreeView();
@@ -66,6 +67,7 @@ namespace storybox
             this.miFile.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
             this.miStatistics = AddMenu("&Statistics", this.miFile, this.miStatistics_Click);
             this.miWordUsage = AddMenu("&Word Usage", this.miFile, this.miWordUsage_Click);
+            this.miProjectSettings = AddMenu("Project Se&ttings...", this.miFile, this.miProjectSettings_Click);
             AddMenu("O&ptions...", this.miFile, this.miOptions_Click);
             this.miFile.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
             AddMenu("E&xit", this.miFile, this.miExit_Click);
@@ -100,14 +102,16 @@ namespace storybox
             this.menuMain.Dock = System.Windows.Forms.DockStyle.Top;
 
             // statusMain: project and story word counts with their daily bars, the session time
-            // and the status of the active document
+            // (with its pause and reset) and the status of the active document
             this.barDaily.ToolTipText = "Today (project)";
             this.barStoryDaily.ToolTipText = "Today (story)";
+            this.btnSessionTime.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+                this.miPauseSession, new System.Windows.Forms.ToolStripMenuItem("&Reset", null, this.miResetSession_Click)});
             this.cboStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboStatus.ToolTipText = "Status";
             this.cboStatus.SelectedIndexChanged += new System.EventHandler(this.cboStatus_SelectedIndexChanged);
             this.statusMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.lblProjectWords, this.barDaily, this.lblStoryWords, this.barStoryDaily, this.lblSessionTime, this.cboStatus});
+                this.lblProjectWords, this.barDaily, this.lblStoryWords, this.barStoryDaily, this.btnSessionTime, this.cboStatus});
 
             // treeFileDrawer: the file drawer, with its context menu of new documents
             this.treeFileDrawer.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -216,6 +220,7 @@ namespace storybox
         private System.Windows.Forms.ToolStripMenuItem miCloseProject;
         private System.Windows.Forms.ToolStripMenuItem miStatistics;
         private System.Windows.Forms.ToolStripMenuItem miWordUsage;
+        private System.Windows.Forms.ToolStripMenuItem miProjectSettings;
         private System.Windows.Forms.ToolStripMenuItem miEdit;
         private System.Windows.Forms.ToolStripMenuItem miDocument;
         private System.Windows.Forms.ToolStripMenuItem miNew;
@@ -238,7 +243,8 @@ namespace storybox
         private System.Windows.Forms.ToolStripProgressBar barDaily;
         private System.Windows.Forms.ToolStripStatusLabel lblStoryWords;
         private System.Windows.Forms.ToolStripProgressBar barStoryDaily;
-        private System.Windows.Forms.ToolStripStatusLabel lblSessionTime;
+        private System.Windows.Forms.ToolStripDropDownButton btnSessionTime;
+        private System.Windows.Forms.ToolStripMenuItem miPauseSession;
         private System.Windows.Forms.ToolStripComboBox cboStatus;
         private System.Windows.Forms.SplitContainer splitMain;
         private Telerik.WinControls.UI.RadTreeView treeFileDrawer;

@@ -42,6 +42,11 @@ namespace storybox
         /// </summary>
         private bool m_updatingStatus;
 
+        /// <summary>
+        /// The session time when the timer was paused, shown until it resumes.
+        /// </summary>
+        private TimeSpan m_pausedSessionTime;
+
         public frmMain()
         {
             InitializeComponent();
@@ -220,6 +225,7 @@ namespace storybox
             miCloseProject.Enabled = open;
             miStatistics.Enabled = open;
             miWordUsage.Enabled = open;
+            miProjectSettings.Enabled = open;
             miDocument.Enabled = open;
             miSmartQuotes.Checked = open && Program.Project.SmartQuotes;
             miTools.Enabled = open;
@@ -274,6 +280,24 @@ namespace storybox
         {
             m_docView.SaveDocument();
             ShowPage(Program.Project.GetWordUsagePage());
+        }
+
+        /// <summary>
+        /// OK has the dialog write and commit the settings; the status bar then shows the new
+        /// goals.
+        /// </summary>
+        private void miProjectSettings_Click(object sender, EventArgs e)
+        {
+            using (ProjectSettings settings = new ProjectSettings())
+            {
+                ThemeResolutionService.ApplyThemeToControlTree(settings, ThemeName);
+
+                if (settings.ShowDialog(this) == DialogResult.OK)
+                {
+                    RefreshWordCounts();
+                    timerSession_Tick(sender, e);
+                }
+            }
         }
 
         #endregion
@@ -1178,10 +1202,50 @@ namespace storybox
             bar.ToolTipText = caption + ": " + count + " / " + goal + " words";
         }
 
+        /// <summary>
+        /// Shows the session time (Options > Show Session Time) and the words written this session
+        /// (the project's DisplaySessionWordCountText).
+        /// </summary>
         private void timerSession_Tick(object sender, EventArgs e)
         {
-            lblSessionTime.Visible = Program.ShowSessionTime;
-            lblSessionTime.Text = "Session: " + Program.Project.TimeSpentSession.ToString(@"hh\:mm\:ss");
+            SBProject project = Program.Project;
+            TimeSpan session = project.IsTimerPaused ? m_pausedSessionTime : project.TimeSpentSession;
+            List<string> parts = new List<string>();
+
+            if (Program.ShowSessionTime)
+            {
+                parts.Add(session.ToString(@"hh\:mm\:ss"));
+            }
+
+            if (project.DisplaySessionWordCountText)
+            {
+                parts.Add(project.SessionWordCount + " words");
+            }
+
+            btnSessionTime.Visible = parts.Count > 0;
+            btnSessionTime.Text = "Session: " + string.Join(", ", parts);
+            miPauseSession.Text = project.IsTimerPaused ? "&Resume" : "&Pause";
+        }
+
+        /// <summary>
+        /// A pause is left out of the session time and the time spent.
+        /// </summary>
+        private void miPauseSession_Click(object sender, EventArgs e)
+        {
+            m_pausedSessionTime = Program.Project.TimeSpentSession;
+            Program.Project.IsTimerPaused = !Program.Project.IsTimerPaused;
+            timerSession_Tick(sender, e);
+        }
+
+        /// <summary>
+        /// The session so far goes into the time spent and a new one starts, paused if the timer
+        /// is.
+        /// </summary>
+        private void miResetSession_Click(object sender, EventArgs e)
+        {
+            Program.Project.ResetSessionTime();
+            m_pausedSessionTime = TimeSpan.Zero;
+            timerSession_Tick(sender, e);
         }
 
         public void UpdateStatusCombo()

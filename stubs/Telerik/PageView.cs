@@ -139,6 +139,11 @@ namespace Telerik.WinControls.UI
             get { return (RadPageViewPage)owner.TabPages[index]; }
         }
 
+        public int Count
+        {
+            get { return owner.TabPages.Count; }
+        }
+
         public int IndexOf(RadPageViewPage page)
         {
             return owner.TabPages.IndexOf(page);
