@@ -79,6 +79,24 @@ namespace StoryBox.Tests
             Call(target, handler, null, EventArgs.Empty);
         }
 
+        /// <summary>Runs the main form's handler; once its dialog of type T shows, fills it and presses the button.</summary>
+        public static void RunDialog<T>(string handler, Action<T> fill, string button) where T : System.Windows.Forms.Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    fill(dialog);
+                    Field<Button>(dialog, button).PerformClick();
+                }
+            };
+            timer.Start();
+            Handle(Form, handler);
+        }
+
         /// <summary>Gives the next modal message box this answer, so the test does not block on it.</summary>
         public static void Answer(DialogResult result)
         {

@@ -22,19 +22,7 @@ namespace StoryBox.Tests
         /// <summary>Runs Tools > Save Version and presses the button of its dialog, ticking Retain first if asked.</summary>
         private static void SaveVersion(string button, bool retain = false)
         {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is storybox.SaveVersion);
-                if (dialog != null)
-                {
-                    timer.Dispose();
-                    App.Field<CheckBox>(dialog, "chkRetain").Checked = retain;
-                    App.Field<Button>(dialog, button).PerformClick();
-                }
-            };
-            timer.Start();
-            App.Handle(App.Form, "miSaveVersion_Click");
+            App.RunDialog<storybox.SaveVersion>("miSaveVersion_Click", dialog => App.Field<CheckBox>(dialog, "chkRetain").Checked = retain, button);
         }
 
         [Fact]

@@ -252,29 +252,11 @@ namespace StoryBox.Tests
             App.Form.CloseProject();
         }
 
-        /// <summary>Runs File > Project Settings; once its dialog shows, fills it and presses the button.</summary>
-        private static void RunProjectSettings(Action<ProjectSettings> fill, string button)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                ProjectSettings dialog = Application.OpenForms.OfType<ProjectSettings>().FirstOrDefault();
-                if (dialog != null)
-                {
-                    timer.Dispose();
-                    fill(dialog);
-                    App.Field<Button>(dialog, button).PerformClick();
-                }
-            };
-            timer.Start();
-            App.Handle(App.Form, "miProjectSettings_Click");
-        }
-
         [Fact]
         public void ProjectSettingsOkKeepsTitleAuthorAndStoryGoalsAcrossAReopen()
         {
             string file = App.NewProject();
-            RunProjectSettings(dialog =>
+            App.RunDialog<ProjectSettings>("miProjectSettings_Click", dialog =>
             {
                 App.Field<RadTextBox>(dialog, "txtTitle").Text = "Night Train";
                 App.Field<RadTextBox>(dialog, "txtAuthor").Text = "Ann Writer";
@@ -302,7 +284,7 @@ namespace StoryBox.Tests
             string file = App.NewProject();
             Program.Project.Stories[1].WordCountGoal = 1000;
             bool editableWhileOff = false, editableWhileOn = true;
-            RunProjectSettings(dialog =>
+            App.RunDialog<ProjectSettings>("miProjectSettings_Click", dialog =>
             {
                 App.Field<RadCheckBox>(dialog, "chkCalculateGoals").Checked = false;
                 editableWhileOff = App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Enabled;
@@ -310,7 +292,7 @@ namespace StoryBox.Tests
             }, "btnOk");
             Assert.Equal(5000, Program.Project.WordCountGoal);
 
-            RunProjectSettings(dialog =>
+            App.RunDialog<ProjectSettings>("miProjectSettings_Click", dialog =>
             {
                 App.Field<RadCheckBox>(dialog, "chkCalculateGoals").Checked = true;
                 editableWhileOn = App.Field<RadSpinEditor>(dialog, "txtWordCountGoal").Enabled;
