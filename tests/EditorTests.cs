@@ -66,6 +66,23 @@ namespace StoryBox.Tests
         }
 
         [Fact]
+        public void AFailedSaveIsReported()
+        {
+            string file = NewScene("Unsaved words.");
+            App.Query(file, "create trigger nosave before update on documents begin select raise(abort, 'disk full'); end");
+            System.IO.StringWriter errors = new System.IO.StringWriter();
+            System.IO.TextWriter stderr = Console.Error;
+            Console.SetError(errors);
+            App.Answer(DialogResult.OK);
+            View.SaveDocument();
+            Console.SetError(stderr);
+            App.Query(file, "drop trigger nosave");
+            // A command that failed cannot run again, so the cached ones are made anew.
+            Program.projectConnection = Program.projectConnection;
+            Assert.Contains("disk full", errors.ToString());
+        }
+
+        [Fact]
         public void TypingIsSavedByTheTimerAndFormatsAndQuotesSurviveReopening()
         {
             string file = NewScene("");
@@ -107,6 +124,8 @@ namespace StoryBox.Tests
         public void FontMenuDefaultFontAndPlainPaste()
         {
             NewScene("Some words to format.");
+            View.UpdateDocumentWithDefaultFont();
+            Assert.Equal("Some words to format.", Editor.Text);
             Editor.Select(5, 5);
             View.ToggleBold();
             Editor.Select(0, 10);
@@ -182,6 +201,13 @@ namespace StoryBox.Tests
             Assert.Contains("Anna", Program.Project.GlobalTags);
             int anna = Program.Project.GetChildrenOf((int)SBProject.Folders.Characters)[0];
             Assert.Equal("Anna", Program.Project.OpenDocument(anna).Title);
+            Program.Project.OpenDocument(anna).Notes = @"{\rtf1\ansi \b Tall\b0\par}";
+
+            ToolStripMenuItem strip = new ToolStripMenuItem();
+            int clicks = 0;
+            DocumentView.BuildAddToMenu(strip, SBDocument.DocumentTypes.Character, (s, e) => clicks++);
+            strip.DropDownItems[0].PerformClick();
+            Assert.Equal(1, clicks);
 
             RadMenuItem addTo = new RadMenuItem();
             DocumentView.BuildAddToMenu(addTo, SBDocument.DocumentTypes.Character, (s, e) => App.Call(View, "addToDocumentToolStripMenuItem_Click", s, e));
@@ -191,6 +217,8 @@ namespace StoryBox.Tests
             RichTextBoxEx notes = new RichTextBoxEx();
             notes.SetRTF(Program.Project.OpenDocument(anna).Notes);
             Assert.EndsWith("---\nBob", notes.Text.TrimEnd('\n'));
+            notes.Select(0, 4);
+            Assert.True(notes.SelectionFont.Bold);
         }
 
         [Fact]

@@ -19,6 +19,23 @@ namespace StoryBox.Tests
             App.Form.ActiveDocView.SaveDocument();
         }
 
+        /// <summary>Makes one of the program's own classes.</summary>
+        private static object New(string type)
+        {
+            return Activator.CreateInstance(typeof(frmMain).Assembly.GetType("storybox." + type));
+        }
+
+        /// <summary>Joins the RTF documents as the manuscript does, the first one being the header.</summary>
+        private static string Merge(params string[] rtfs)
+        {
+            object merger = New("RTFMerger");
+            foreach (string rtf in rtfs)
+            {
+                App.Call(merger, "AddDocument", rtf);
+            }
+            return (string)App.Call(merger, "GetDocument");
+        }
+
         /// <summary>Runs Tools > Save Version and presses the button of its dialog, ticking Retain first if asked.</summary>
         private static void SaveVersion(string button, bool retain = false)
         {
@@ -124,6 +141,56 @@ namespace StoryBox.Tests
             SaveVersion("btnCancel", false);
             Assert.Equal(new[] { false, true }, Program.Project.GetVersions().Select(v => v.Retain));
             App.Form.CloseProject();
+        }
+
+        /// <summary>
+        /// Escaped braces and backslashes stay in the text; a colour table written "\colortbl;" and a
+        /// font table joining a document with only a colour table are merged into the tables.
+        /// </summary>
+        [Fact]
+        public void ManuscriptKeepsEscapedCharactersAndMergesEachTable()
+        {
+            App.NewProject();
+            Write(8, @"a {b} c\d");
+            App.Handle(App.Form, "miManuscript_Click");
+            Assert.Equal(@"a {b} c\d", App.Field<RichTextBox>(App.Field<object>(App.Form, "m_manuscript"), "richTextBox1").Text.Trim());
+            App.Form.CloseProject();
+
+            Assert.Contains(@"{\colortbl ;\red255\green0\blue0;}\fs24", Merge(@"{\rtf1\ansi{\fonttbl{\f0 Times;}}{\colortbl ;}\fs24}",
+                @"{\rtf1\ansi{\colortbl;\red255\green0\blue0;}\cf1 Red\par}"));
+            Assert.StartsWith(@"{\rtf1\ansi{\fonttbl{\f0\fcharset0 Arial;}}{\colortbl ;\red255", Merge(@"{\rtf1\ansi{\colortbl ;\red255\green0\blue0;}\cf1 A\par}",
+                @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 B\par}"));
+        }
+
+        /// <summary>A secure link, typographic quotes, escaped braces, code page 1252 characters and a closing list.</summary>
+        [Fact]
+        public void HtmlExportWritesLinksCharactersAndAListAtTheEnd()
+        {
+            App.NewProject();
+            SBDocument scene = Program.Project.OpenDocument(8);
+            scene.Body = @"{\rtf1\ansi\pard [url]https://example.com[/url] don't \{x\} \'80\'96\par\pard{\pntext\'B7\tab}"
+                + @"{\*\pn\pnlvlblt\pnindent0{\pntxtb\'B7}}\fi-360\li720 One\par{\pntext\'B7\tab}Two\par}";
+            scene.SaveDocument();
+            string html = Path.ChangeExtension(App.NewFileName("export"), ".html");
+            App.Form.ExportHTML(8, html);
+            App.Form.CloseProject();
+
+            string page = File.ReadAllText(html);
+            Assert.Contains("<a href=\"https://example.com\">", page);
+            Assert.Contains("don&#8217;t {x} &#8364;&#8211;", page);
+            Assert.Contains("<li>Two</li>\r\n</ul></div></span></p>", page);
+        }
+
+        /// <summary>Each part keeps what follows its separator; what follows the last one is the last part.</summary>
+        [Fact]
+        public void SplitKeepsAllTheTextBetweenTheSeparators()
+        {
+            object doc = New("RTFDocument");
+            App.Call(doc, "Load", @"{\rtf1\ansi\pard Head\par One\par #\b Two\b0\par #\par Three\par}");
+            string[] parts = ((Array)App.Call(doc, "Split", "#")).Cast<object>().Select(p => (string)App.Call(p, "get_RTF")).ToArray();
+            Assert.Equal(3, parts.Length);
+            Assert.Contains(@"\par \b Two\b0\par", parts[1]);
+            Assert.Contains("Three", parts[2]);
         }
     }
 }

@@ -12,9 +12,14 @@ namespace StoryBox.Tests
         [Fact]
         public void OptionsOkKeepsSettingsAcrossARestartAndSpacingInTwips()
         {
+            App.Form.Show();
+            App.NewProject();
+            // OK with a project open and no document shown tells the outline of its chapter font.
+            Program.SetOutlineChapterProperties(Program.OutlineViewChapterTitleSize, Program.OutlineChapterTitleBold);
             App.Form.CloseProject();
             bool sessionTime = Program.ShowSessionTime;
             int before = Program.DefaultParagraphSpacingBefore, after = Program.DefaultParagraphSpacingAfter;
+            float size = Program.DocumentFont.Size;
             try
             {
                 using (OptionsForm options = new OptionsForm())
@@ -22,11 +27,13 @@ namespace StoryBox.Tests
                     App.Handle(options, "OptionsForm_Load");
                     App.Field<RadCheckBox>(options, "chkShowSessionTime").Checked = !sessionTime;
                     App.Field<RadSpinEditor>(options, "txtParagraphSpaceAbove").Value = 6;
+                    App.Field<RadDropDownList>(options, "cboDefaultFontSize").Text = "big";
                     App.Handle(options, "btnOk_Click");
                 }
                 Program.Initialize();
                 Assert.Equal(!sessionTime, Program.ShowSessionTime);
                 Assert.Equal(120, Program.DefaultParagraphSpacingBefore);
+                Assert.Equal(size, Program.DocumentFont.Size);
             }
             finally
             {
@@ -116,6 +123,9 @@ namespace StoryBox.Tests
                 App.Field<RadTextBox>(wizard, "txtProjectFolder").Text = folder;
                 App.Field<RadTextBox>(wizard, "txtProjectName").Text = "Imported";
                 Assert.True(App.Field<RadButton>(wizard, "btnNext").Enabled);
+                App.Field<RadTextBox>(wizard, "txtProjectName").Text = "Imp/orted";
+                Assert.False(App.Field<RadButton>(wizard, "btnNext").Enabled);
+                App.Field<RadTextBox>(wizard, "txtProjectName").Text = "Imported";
                 App.Handle(wizard, "btnNext_Click");
                 App.Form.ImportProject(wizard.ProjectPath, wizard.ImportFile);
             }

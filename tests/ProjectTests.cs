@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -87,6 +88,8 @@ namespace StoryBox.Tests
         public void OpenUpgradesAnOlderFileAfterABackup()
         {
             string file = App.NewProject();
+            App.Form.AddNewDocumentToParent("Inner", SBDocument.DocumentTypes.Story, Program.Project.OpenDocument(1));
+            App.Form.AddNewDocumentToParent("Its chapter", SBDocument.DocumentTypes.Chapter, Program.Project.OpenDocument(9));
             App.Form.CloseProject();
             App.Query(file, "drop table stories");
             App.Query(file, "update documents set storyid = 0");
@@ -106,6 +109,8 @@ namespace StoryBox.Tests
             Assert.Equal("1.5.120", Q(file, "select value from project_properties where name = 'projectversion'"));
             Assert.Equal("Story", Q(file, "select title from stories where id = 1"));
             Assert.Equal("1", Q(file, "select storyid from documents where id = 8"));
+            // A story nested in another keeps its own id for itself and its subtree.
+            Assert.Equal("9,9", Q(file, "select group_concat(storyid) from documents where id in (9, 10)"));
         }
 
         [Fact]
@@ -130,6 +135,25 @@ namespace StoryBox.Tests
 
             Assert.Equal("7,13,2,3,14,1", Q(file, "select group_concat(type) from (select type from documents where parent = 1 and id > 8 order by precedence)"));
             Assert.Equal("Journal", Q(file, "select title from documents where id = (select max(id) from documents)"));
+        }
+
+        [Fact]
+        public void NewDocumentKeepsItsTypesDefaultStatus()
+        {
+            string file = App.NewProject();
+            DefaultDocProperties scene = Program.Project.DefaultDocumentProperties.ForDocType(SBDocument.DocumentTypes.Scene);
+            int status = scene.Status;
+            scene.Status = 2;
+            try
+            {
+                App.Form.AddNewDocumentToParent("Two", SBDocument.DocumentTypes.Scene, Program.Project.OpenDocument(7));
+            }
+            finally
+            {
+                scene.Status = status;
+            }
+            Assert.Equal("2", Q(file, "select status from documents where id = 9"));
+            App.Form.CloseProject();
         }
 
         [Fact]
@@ -213,6 +237,32 @@ namespace StoryBox.Tests
             }
             App.Form.CloseProject();
             Assert.Equal("0,0,0,0,0", Q(file, "select group_concat(parent) from documents where id between 2 and 6"));
+        }
+
+        [Fact]
+        public void OpenDocumentFailsOnAnUnreadableRow()
+        {
+            string file = App.NewProject();
+            App.Query(file, "update documents set lastview = NULL where id = 8");
+            Assert.False(new SBDocument().OpenDocument(8));
+            App.Form.CloseProject();
+            App.Form.OpenProject(file);
+            Assert.Null(Program.Project.OpenDocument(8));
+            App.Form.CloseProject();
+        }
+
+        [Fact]
+        public void PictureFollowsItsBinaryWhenRepointedOrCleared()
+        {
+            App.NewProject();
+            SBDocument a = Program.Project.OpenDocument(8), b = Program.Project.OpenDocument(7);
+            a.SetPicture(new Bitmap(1, 1));
+            b.SetPicture(new Bitmap(2, 2));
+            a.SetPicture(b.PictureID);
+            Assert.Equal(2, a.Picture.Width);
+            a.SetPicture((Image)null);
+            Assert.Null(a.Picture);
+            App.Form.CloseProject();
         }
 
         [Fact]

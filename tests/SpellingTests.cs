@@ -153,6 +153,9 @@ namespace StoryBox.Tests
             Assert.Equal(new[] { "fast", "nimble" }, result.Meanings.Select(m => m.Description));
             Assert.Equal(new[] { "fast", "speedy" }, result.Meanings[0].Synonyms);
             Assert.Null(App.Call(thes, "Lookup", "slow"));
+            // Loading again opens a new connection; lookups run on it.
+            Assert.True((bool)App.Call(thes, "Load", "spelltest.thes"));
+            Assert.NotNull(App.Call(thes, "Lookup", "quick"));
         }
 
         /// <summary>

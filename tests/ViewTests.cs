@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using storybox;
 using Telerik.WinControls.UI;
@@ -116,6 +117,22 @@ namespace StoryBox.Tests
             Assert.Equal("Opening", App.Query(file, "select title from documents where id = 7"));
             Assert.Equal("The storm", App.Query(file, "select synopsis from documents where id = 7"));
             Assert.Equal(1L, App.Query(file, "select precedence from documents where id = 7"));
+        }
+
+        [Fact]
+        public void StoryboardScrollReachesItsTargetAndADisposedCardLeavesItsDocument()
+        {
+            App.NewProject();
+            DocumentView view = Open(1);
+            App.Call(view, "StartStoryboardScrollTo", 75);
+            Assert.True(App.Field<Timer>(view, "mScrollTimer").Enabled);
+            App.Handle(view, "mScrollTimer_Tick");
+            Assert.Equal(75, App.Field<int>(view, "mCurScrollValue"));
+
+            IndexCard card = Card(view, 0);
+            SBDocument chapter = card.Document;
+            card.Dispose();
+            Assert.DoesNotContain(card, App.Field<Delegate>(chapter, "TitleChanged").GetInvocationList().Select(d => d.Target));
         }
 
         [Fact]

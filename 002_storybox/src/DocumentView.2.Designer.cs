@@ -827,7 +827,7 @@ namespace storybox
             this.miFontSelectCombo.ComboBoxElement.Owner = null;
             this.miFontSelectCombo.ComboBoxElement.OwnerOffset = 0;
             this.miFontSelectCombo.ComboBoxElement.ShowImageInEditorArea = true;
-            this.miFontSelectCombo.ComboBoxElement.SortStyle = Telerik.WinControls.Enumerations.SortStyle.Descending;
+            this.miFontSelectCombo.ComboBoxElement.SortStyle = Telerik.WinControls.Enumerations.SortStyle.Ascending;
             this.miFontSelectCombo.ComboBoxElement.Value = null;
             this.miFontSelectCombo.ComboBoxElement.ValueMember = "";
             this.miFontSelectCombo.ComboBoxElement.TextChanged += new System.EventHandler(this.radMenuComboItem1_ComboBoxElement_TextChanged);

@@ -113,6 +113,15 @@ namespace storybox
 
             }
 
+            // Cards whose documents are no longer children are not shown again.
+            foreach (System.Windows.Forms.Control ctrl in controlList)
+            {
+                if (ctrl.Parent == null)
+                {
+                    ctrl.Dispose();
+                }
+            }
+
             // Positions depend on the final order of the cards, so they are laid out only after
             // every card has been re-added.
             this.AdjustIndexCardPositions();
@@ -451,9 +460,9 @@ namespace storybox
         }
 
         /// <summary>
-        /// Starts a scroll toward value, applying the first step at once. The timer carries on only
-        /// while the remaining distance is still larger than one step. Nothing happens when the
-        /// scroll is already resting at value.
+        /// Starts a scroll toward value, applying the first step at once. The timer carries on
+        /// while the target is not yet reached. Nothing happens when the scroll is already
+        /// resting at value.
         /// </summary>
         private void StartStoryboardScrollTo(int value)
         {
@@ -462,7 +471,7 @@ namespace storybox
                 this.mScrollTarget = value;
                 this.UpdateScrollDelta();
                 this.ScrollCardPositions();
-                if (Math.Abs((int)(this.mCurScrollValue - value)) > mMaxScrollDelta)
+                if (this.mCurScrollValue != value)
                 {
                     this.mScrollTimer.Interval = mScrollUpdateTime;
                     this.mScrollTimer.Start();
@@ -478,7 +487,9 @@ namespace storybox
 
         private void OnOutlineViewChapterPropertiesChanged()
         {
-            this.LoadOutline();
+            // Options can change the outline while no document is shown.
+            if (this.m_sbDocument != null)
+                this.LoadOutline();
         }
 
         /// <summary>

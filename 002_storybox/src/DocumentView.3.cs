@@ -20,7 +20,7 @@ namespace storybox
 		{
 			if (gvOutline.SelectedRows.Count > 0)
 			{
-				int id = Convert.ToInt16(gvOutline.SelectedRows[0].Cells["colID"].Value);
+				int id = Convert.ToInt32(gvOutline.SelectedRows[0].Cells["colID"].Value);
 				Program.appForm.OpenDocument(id);
 
                 if (gvOutline.IsInEditMode)
@@ -79,8 +79,9 @@ namespace storybox
 				if (es != null)
 				{
 					// Stored synopses may use bare "\n" line breaks. They are changed to the
-					// platform newline so the editor shows separate lines.
-					es.Value = es.Value.ToString().Replace("\n", Environment.NewLine);
+					// platform newline so the editor shows separate lines; breaks that are already
+					// "\r\n" are not doubled.
+					es.Value = es.Value.ToString().Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 				}
 			}
 
@@ -455,10 +456,8 @@ namespace storybox
                         if (s.Contains("("))
                         {
                             // Synonyms such as "word (sense)" keep only the text before the
-                            // parenthesis, which drops the space before it, as the replacement.
-                            // This assumes a space comes before the "(". If "(" is the first
-                            // character, Substring gets -1 and throws.
-                            a.Tag = s.Substring(0, s.IndexOf('(') - 1);
+                            // parenthesis, without the spaces before it, as the replacement.
+                            a.Tag = s.Substring(0, s.IndexOf('(')).TrimEnd();
                         }
                         a.Click += new EventHandler(rmis_Click);
                         item.Items.Add(a);
@@ -590,11 +589,10 @@ namespace storybox
                     }
 
 
-                    // Setting Text replaces the content with plain text, so the notes come back as
-                    // RTF built from text only, with the selected passage appended after a "---"
-                    // separator line.
-                    ctlText.Text += "\r\n---\r\n";
-                    ctlText.Text += rtDocument.SelectedText.Trim();
+                    // The selected passage is appended after a "---" separator line, keeping the
+                    // notes' own formatting.
+                    ctlText.Select(ctlText.TextLength, 0);
+                    ctlText.SelectedText = "\r\n---\r\n" + rtDocument.SelectedText.Trim();
                     doc.Notes = ctlText.Rtf;
                 }
             }
@@ -685,6 +683,7 @@ namespace storybox
                 this.rtDocument.SelectionIndent = frm.Indent;
                 this.rtDocument.SelectionHangingIndent = -frm.Indent;
             }
+            frm.Dispose();
         }
 
         private void bulletedToolStripMenuItem_Click(object sender, EventArgs e)

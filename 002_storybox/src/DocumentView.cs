@@ -306,7 +306,7 @@ namespace storybox
             if(!m_sbDocument.PreserveFormat)
             {
                 //Save current code and trim
-                m_sbDocument.SaveDocument();
+                SaveDocument();
                 m_sbDocument.ChangeBodyFont();
 
                 //Update the GUI with the new rtf
@@ -675,16 +675,16 @@ namespace storybox
                     string docTitle = reader.GetString(1);
                     
                     // getting toolstrip item parents to work seems to be tricky, but I'm sure I've done this before...
-                    ToolStripMenuItem item = new ToolStripMenuItem(docTitle, null, evtHandler);
+                    ToolStripMenuItem item = new ToolStripMenuItem(docTitle);
                     item.Click += evtHandler;
                     item.Tag = id;
 
                     root.DropDownItems.Add(item);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
-                //Guess it can't happen. No error reporting, nobody knows it happened.
+                Program.HandleException(ex, @"");
             }
             finally
             {
@@ -806,7 +806,7 @@ namespace storybox
             }
             catch (System.Exception ex)
             {
-                // Unlike the ToolStrip overload, errors here are reported through HandleException.
+                // Errors are reported through HandleException.
                 Program.HandleException(ex, @"");
             }
             finally
@@ -890,8 +890,10 @@ namespace storybox
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Program.HandleException(ex, "Saving document");
+                Program.appForm.ShowMessageBox("The document could not be saved: " + ex.Message, "Save Document", MessageBoxButtons.OK);
             }
 
         }
@@ -936,9 +938,10 @@ namespace storybox
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // The timer is stopped after saving, so each pause in typing gives one save.
-            SaveDocument();
+            // The timer is stopped before saving, so each pause in typing gives one save, and a
+            // failed save's message does not repeat while it is shown.
             timer1.Stop();
+            SaveDocument();
         }
 
         public void ResetZoomToLastValue()

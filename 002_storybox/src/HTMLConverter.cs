@@ -21,6 +21,7 @@ namespace storybox
         bool orderedListOpen = false;
         bool unorderedListOpen = false;
         bool endParagraph = false;
+        bool unicodeFallback = false;
         int currentStyle = 0;
 
         string BlockStyle()
@@ -79,6 +80,9 @@ namespace storybox
             BuildStylesFromGroup(docGroup);
             BuildFromGroup(docGroup, html);
 
+            // A list that runs to the end of the text is closed as a \pard would close it.
+            html.Append(orderedListOpen ? "</ol></div>" : unorderedListOpen ? "</ul></div>" : "");
+            orderedListOpen = unorderedListOpen = false;
             html.Append("</span></p>\r\n</div>\r\n</body>\r\n</html>");
             string res = html.ToString();
             res = ReplaceMarkers(res);
@@ -141,7 +145,7 @@ namespace storybox
                     sb.Append(tmp.Substring(lastIndex, index - lastIndex));
                     index = index + 5;
                     string url = tmp.Substring(index, endIndex - index);
-                    if (!url.ToLower().Contains("http://"))
+                    if (!url.ToLower().Contains("http://") && !url.ToLower().Contains("https://"))
                     {
                         url = "http://" + url;
                     }
@@ -173,7 +177,7 @@ namespace storybox
                     sb.Append(tmp.Substring(lastIndex, index - lastIndex));
                     index = index + 6;
                     string url = tmp.Substring(index, endIndex - index);
-                    if (!url.ToLower().Contains("http://"))
+                    if (!url.ToLower().Contains("http://") && !url.ToLower().Contains("https://"))
                     {
                         url = "http://" + url;
                     }
@@ -186,7 +190,7 @@ namespace storybox
                         sb.Append(tmp.Substring(lastIndex, index - lastIndex));
                         index = index + 6;
                         string url = tmp.Substring(index, endIndex - index);
-                        if (!url.ToLower().Contains("http://"))
+                        if (!url.ToLower().Contains("http://") && !url.ToLower().Contains("https://"))
                         {
                             url = "http://" + url;
                         }
@@ -240,7 +244,7 @@ namespace storybox
                     }
                     else if (ChangesStyle(section.Name))
                     {
-                        index = BuildStyle(group, index);
+                        index = BuildStyle(group, index) - 1;
                     }
                 }
             }
@@ -318,7 +322,7 @@ namespace storybox
                         active.fontSize = section.Value;
                         break;
                 }
-                if (section.Name == "")
+                if (section.Name == "" || section.IsGroupMarker)
                 {
                     // Text inside a non-document group, such as a font or colour table, does not
                     // end the scan. Only plain text or a document group does.
@@ -453,6 +457,10 @@ namespace storybox
         /// </summary>
         string sectionToTag(RTFSection section)
         {
+            // The character right after a \uN stands in for it where Unicode is not read, so it is
+            // left out.
+            bool fallback = unicodeFallback;
+            unicodeFallback = false;
             switch (section.Name)
             {
                 case "\\rtf":
@@ -595,7 +603,14 @@ namespace storybox
                 case "\\rquote":
                     return "&#8217;";
                 case "\\'":
-                    return RTFEscapeToHTML(section.Value);
+                    return fallback ? "" : RTFEscapeToHTML(section.Value);
+                case "\\u":
+                    unicodeFallback = true;
+                    return "&#" + (Convert.ToInt32(section.Value) & 0xFFFF) + ";";
+                case "\\\\":
+                case "\\{":
+                case "\\}":
+                    return section.Name.Substring(1);
                 case "\\pnlvlblt":
                     unorderedListOpen = true;
                     GenerateListStyle(currentStyle);
@@ -609,7 +624,7 @@ namespace storybox
                 default:
                     if (section.Name.Length == 0)
                     {
-                        string res = section.Display;
+                        string res = fallback ? section.Display.Substring(1) : section.Display;
                         // The "&" has to be escaped first; otherwise the "&" in the "&lt;" and
                         // "&gt;" added just after would be escaped a second time.
                         res = res.Replace("&", "&amp;");
@@ -624,8 +639,9 @@ namespace storybox
 
         /// <summary>
         /// This turns a \'hh escape into a numeric character reference, taking hh as a hexadecimal
-        /// byte. For example "E9" becomes "&amp;#233;". 0x85 is mapped to 8230, the ellipsis. B7 is
-        /// the list bullet, so it either opens a list item or is dropped.
+        /// byte of the Windows-1252 code page. For example "E9" becomes "&amp;#233;" and "96", the
+        /// en dash, "&amp;#8211;". 0x85 is mapped to 8230, the ellipsis. B7 is the list bullet, so it
+        /// either opens a list item or is dropped.
         /// </summary>
         string RTFEscapeToHTML(string value)
         {
@@ -642,7 +658,7 @@ namespace storybox
                         return "<li>";           
                     return "";
                 default:
-                    html.Append(Convert.ToInt32(value, 16).ToString());
+                    html.Append(((int)Encoding.GetEncoding(1252).GetString(new byte[] { Convert.ToByte(value, 16) })[0]).ToString());
                     break;
             }
             html.Append(";");

@@ -59,8 +59,9 @@ namespace storybox {
             btnBack.Enabled = false;
             btnBack.Visible = false;
             // Import is enabled only when the folder exists, the import file exists and the name
-            // is non-empty.
-            btnNext.Enabled = Directory.Exists(txtProjectFolder.Text) && File.Exists(txtImportFilePath.Text) && (txtProjectName.Text.Length > 0);
+            // is non-empty and a valid file name.
+            btnNext.Enabled = Directory.Exists(txtProjectFolder.Text) && File.Exists(txtImportFilePath.Text) && (txtProjectName.Text.Length > 0)
+                && (txtProjectName.Text.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0);
 
         }
 

@@ -30,6 +30,11 @@ namespace storybox
             {
                 components.Dispose();
             }
+            if (disposing && m_document != null)
+            {
+                m_document.TitleChanged -= new SBDocument.TitleChangedHandler(OnDocumentTitleChanged);
+                m_document.SynopsisChanged -= new SBDocument.SynopsisChangedHandler(OnDocumentSynopsisChanged);
+            }
             base.Dispose(disposing);
         }
 

@@ -202,9 +202,11 @@ namespace storybox
 			Program.SetDefaultParagraphSpacing((int)txtParagraphSpaceAbove.Value * PARAGRAPH_SPACING_MULTIPLIER, (int)txtParagraphSpaceBelow.Value * PARAGRAPH_SPACING_MULTIPLIER);
 			Program.SetOutlineChapterProperties((int)txtChapterTitleFontSize.Value, chkOutlineChapterTitleFontBold.Checked);
 			FontFamily fontFam = (FontFamily)cboDefaultFont.SelectedItem.Tag;
-			// The size text must parse as a number. A typed size is accepted, not just listed
-			// ones.
-			float fontSize = (float)Convert.ToDouble(cboDefaultFontSize.Text);
+			// A typed size is accepted, not just listed ones; a size that does not parse as a
+			// number keeps the current size.
+			float fontSize;
+			if (!float.TryParse(cboDefaultFontSize.Text, out fontSize))
+				fontSize = Program.DocumentFont.Size;
 			Program.DocumentFont = new Font(fontFam.Name, fontSize, Program.GetBestSupportedFontStyle(fontFam, FontStyle.Regular));
 
 			// The path is kept only if the file exists when OK is pressed; otherwise it is
@@ -397,6 +399,7 @@ namespace storybox
 			DefaultDocProps props = new DefaultDocProps();
 			ThemeResolutionService.ApplyThemeToControlTree(props, this.ThemeName);
 			props.ShowDialog(this);
+			props.Dispose();
 		}
 
         private void btnKindleGenPath_Click(object sender, EventArgs e)
@@ -413,6 +416,7 @@ namespace storybox
             {
                 txtKindleGenPath.Text = dg.FileName;
             }
+            dg.Dispose();
         }
 
 		private void treeTemplates_SelectedNodeChanged(object sender, RadTreeViewEventArgs e)

@@ -236,6 +236,11 @@ namespace storybox
                         }
                         sec++;
                     }
+                    // What follows the last separator is the final part.
+                    if (!newDocDone)
+                        docs.Add(doc);
+                    // The for loop steps on to the section after the separator.
+                    sec--;
                 }
             }
             return docs.ToArray();

@@ -372,9 +372,9 @@ namespace storybox
 			    {
 				    if (mGroups[i].GroupType == RTFGroup.EGroupType.COLOR_TABLE)
 				    {
-					    // Places the font table next to the existing colour table. This relies on
+					    // Places the font table just before the existing colour table. This relies on
 					    // the group and section indexes computed from the colour table's position.
-					    InsertGroup(i - 1, GroupSection(i) - 1, value);
+					    InsertGroup(i, GroupSection(i), value);
 					    return;
 				    }
 			    }
@@ -467,7 +467,7 @@ namespace storybox
             if (!bFirst)
             {
                 // Put the current string if any as a Text Section
-                mSections.Add(new RTFSection(section));
+                mSections.Add(new RTFSection(rtf.Substring(p_s_pos, pos - p_s_pos)));
                 section = "";
             }
             return(pos);
@@ -490,13 +490,14 @@ namespace storybox
 	    {
 		    int pos = startPos + 1;	// Skip the '\\' character
 
-		    // The escaped characters \\, \{ and \} are skipped entirely and produce no section, so
-		    // they do not appear in RTF or Save output.
+		    // The escaped characters \\, \{ and \} become a section named after them, so RTF and
+		    // Save write them again.
 		    switch(rtf[pos])
 		    {
 			    case '\\':
 			    case '{':
 			    case '}':
+				    mSections.Add(new RTFSection("\\" + rtf[pos], ""));
 				    pos++;
 				    return(pos);
 		    }
@@ -516,6 +517,7 @@ namespace storybox
 			    char c = rtf[pos];
                 // For hex we need to exclude space character
                 if (c == '\\' || c == ' ' || c == '}' || c == '{' || c == '\n' || c == '\r' ||
+                    (getControlName && controlName.Length > 0 && !char.IsLetter(c) && !IsNumeric(c)) ||
                     ((!bHex && !getControlName && !IsNumeric(c))
                     || (bHex && (!hexChars.Contains(char.ToLower(c)) || controlValue.Length >= 2))))
 			    {

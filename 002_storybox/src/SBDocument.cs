@@ -182,7 +182,7 @@ namespace storybox
                 string createStatement = 
 "insert into documents (parent, precedence, date_added, date_modified, " +
 "title, body, synopsis, notes, tags, msinclude, type, page_break, "
-+ "preserve_formatting, status, storyid) values (@parent, @precedence, date('now'), date('now'), $title, '', '', '', '', @msinclude, @doctype, @page_break, @preserve_formatting, 0, @storyid)";
++ "preserve_formatting, status, storyid) values (@parent, @precedence, date('now'), date('now'), $title, '', '', '', '', @msinclude, @doctype, @page_break, @preserve_formatting, @status, @storyid)";
 
                 if (Program.createCmd == null )
                 {
@@ -201,6 +201,7 @@ namespace storybox
                     Program.createCmd.Parameters.Add(pDocType);
                     Program.createCmd.Parameters.Add(new SQLiteParameter("@preserve_formatting"));
                     Program.createCmd.Parameters.Add(new SQLiteParameter("@page_break"));
+                    Program.createCmd.Parameters.Add(new SQLiteParameter("@status"));
                     Program.createCmd.Parameters.Add(new SQLiteParameter("@storyid"));
                 }
 
@@ -212,6 +213,7 @@ namespace storybox
                 Program.createCmd.Parameters["@doctype"].Value = m_doctype;
                 Program.createCmd.Parameters["@preserve_formatting"].Value = m_preserveFormat;
                 Program.createCmd.Parameters["@page_break"].Value = m_pageBreak;
+                Program.createCmd.Parameters["@status"].Value = m_status;
                 Program.createCmd.Parameters["@storyid"].Value = mStoryID;
 
                 executed = Program.createCmd.ExecuteNonQuery();
@@ -262,9 +264,8 @@ namespace storybox
         }
 
         /// <summary>
-        /// Loads every field of the row with this id. It always returns true: if the query fails,
-        /// the error is swallowed and the fields keep their earlier values, apart from m_id, which
-        /// is already set.
+        /// Loads every field of the row with this id. Returns false, after reporting the error, if
+        /// the query or a column read fails.
         /// </summary>
         public bool OpenDocument(int id)
         {
@@ -323,8 +324,10 @@ namespace storybox
 
                 reader.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Program.HandleException(ex, Program.openCmd.CommandText);
+                return false;
             }
             finally
             {
@@ -752,8 +755,8 @@ namespace storybox
         }
 
         /// <summary>
-        /// Fetches only the body column for the lazy-load case. Errors are swallowed. The lazy flag
-        /// is then cleared even on failure, so the load is not tried again.
+        /// Fetches only the body column for the lazy-load case. On failure the error is reported and
+        /// the lazy flag stays set, so the stored body is not saved over and the load is tried again.
         /// </summary>
         void LoadBody()
         {
@@ -782,8 +785,10 @@ namespace storybox
                     m_body = reader.GetString(reader.GetOrdinal("body"));
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.HandleException(ex, cmd.CommandText);
+                return;
             }
             finally
             {
@@ -1341,12 +1346,10 @@ namespace storybox
                                 while (read == CHUNKSIZE);
                                 imagestream.Seek(0, SeekOrigin.Begin);
 
-                                // The image is decoded from a copy of the collected bytes.
+                                // The image is decoded from a copy of the collected bytes, whose
+                                // stream stays open for as long as the image lives.
                                 byte[] buffer2 = imagestream.ToArray();
-                                using( MemoryStream mem = new MemoryStream(buffer2 ) )
-                                {
-                                    m_image = Image.FromStream(mem);
-                                }
+                                m_image = Image.FromStream(new MemoryStream(buffer2));
                             }
                         }
                     }
@@ -1379,22 +1382,31 @@ namespace storybox
         public ImageFormat GetPictureFormat()
         {
             ImageFormat imageFormat = ImageFormat.Jpeg;
-            if (Picture != null && (m_image.Flags & ((int)ImageFlags.HasAlpha)) != 0)
+            using (Image picture = Picture)
             {
-                imageFormat = ImageFormat.Png;
+                if (picture != null && (m_image.Flags & ((int)ImageFlags.HasAlpha)) != 0)
+                {
+                    imageFormat = ImageFormat.Png;
+                }
             }
             return imageFormat;
         }
 
         /// <summary>
         /// Points the document at an existing binary. The old binary is deleted only when clearing
-        /// to 0. The binid column is written straight away.
+        /// to 0. The cached image is dropped and the binid column is written straight away.
         /// </summary>
         public void SetPicture(int binId)
         {
             if (binId == 0 && m_binid > 0)
             {
                 Program.Project.TryDeleteBinary(m_binid, m_id);
+            }
+
+            if (m_image != null)
+            {
+                m_image.Dispose();
+                m_image = null;
             }
 
             m_binid = binId;
@@ -1412,6 +1424,11 @@ namespace storybox
                 if (m_binid > 0)
                 {
                     Program.Project.TryDeleteBinary(m_binid, m_id);
+                }
+                if (m_image != null)
+                {
+                    m_image.Dispose();
+                    m_image = null;
                 }
                 m_binid = 0;
                 SaveSetting(DocSetting.BinID);
@@ -1477,9 +1494,9 @@ namespace storybox
                         MarkSettingsDirty();
                     }
                 }
-                catch
+                catch (Exception e)
                 {
-
+                    Program.WriteException(e);
                 }
                 finally
                 {
@@ -1505,7 +1522,10 @@ namespace storybox
             }
 
             SaveSetting(DocSetting.BinID);
-            m_image = this.Picture;
+            // Reading Picture loads m_image again; the clone it hands back is not needed.
+            using (Image loaded = this.Picture)
+            {
+            }
         }
 
         /// <summary>

@@ -404,12 +404,13 @@ namespace storybox
 
         /// <summary>
         /// Direct children of rootDocument are set to storyId, and the method then recurses into
-        /// each child. With an empty versionId it works on the live table, otherwise on that
-        /// snapshot.
+        /// each child. As in UpdateStoryIDForChildrenOf, nested Story documents (type 7) and their
+        /// subtrees keep their own id. With an empty versionId it works on the live table,
+        /// otherwise on that snapshot.
         /// </summary>
         private void UpdateStoryIDsInDocumentTable(int storyId, int rootDocument, String versionId = "")
         {
-            String cmdStr = "update documents" + versionId + " set storyid=@storyid where parent=@parent";
+            String cmdStr = "update documents" + versionId + " set storyid=@storyid where parent=@parent and type<>7";
             SQLiteCommand cmd = Program.projectConnection.CreateCommand();
             cmd.CommandText = cmdStr;
             cmd.Parameters.Add(new SQLiteParameter("@storyid", storyId));
@@ -424,7 +425,7 @@ namespace storybox
                 Program.HandleException(ex, cmd.CommandText);
             }
 
-            cmdStr = "select id from documents" + versionId + " where parent=@parent";
+            cmdStr = "select id from documents" + versionId + " where parent=@parent and type<>7";
             SQLiteCommand cmd2 = Program.projectConnection.CreateCommand();
             cmd2.CommandText = cmdStr;
             cmd2.Parameters.Add(new SQLiteParameter("@parent", rootDocument));
@@ -443,6 +444,13 @@ namespace storybox
             catch (Exception ex)
             {
                 Program.HandleException(ex, cmd2.CommandText);
+            }
+            finally
+            {
+                if (dr != null)
+                {
+                    dr.Close();
+                }
             }
         }
 
@@ -3048,6 +3056,8 @@ namespace storybox
 
                 m_statusList.Add(newStatus);
             }
+
+            dr.Close();
         }
 
         String DayRowToHTML(DateTime day, int wordCount)
@@ -3161,6 +3171,8 @@ namespace storybox
 
                 }
             }
+
+            dr.Close();
 
             //dayData now contains the totals for each day in sorted order 
             retStr += "<tr>" + makeTD("Total:") + makeTD(previousTotal.ToString()) + "</tr>";

@@ -97,7 +97,7 @@ namespace storybox
             string sql = @"insert into stories" + tableid + " (id, title, uid, daily_wc_goal, daily_wc_start, wc_goal, coverimg, separatorimg) values (@id, @title, @uid, @daily_wc_goal, @daily_wc_start, @wc_goal, @coverimg, @separatorimg )";
             try
             {
-                SQLiteCommand cmd = Program.projectConnection.CreateCommand();
+                using SQLiteCommand cmd = Program.projectConnection.CreateCommand();
                 cmd.CommandText = sql;
                 cmd.Parameters.Add(new SQLiteParameter("@id", ID));
                 cmd.Parameters.Add(new SQLiteParameter("@title", Title));
@@ -128,7 +128,7 @@ namespace storybox
                 "where id=@id";
             try
             {
-                SQLiteCommand cmd = Program.projectConnection.CreateCommand();
+                using SQLiteCommand cmd = Program.projectConnection.CreateCommand();
                 cmd.CommandText = sql;
                 cmd.Parameters.Add(new SQLiteParameter("@id", ID));
                 cmd.Parameters.Add(new SQLiteParameter("@title", Title));

@@ -140,6 +140,8 @@ namespace storybox {
 
 				mThesaurusConnection = new SQLiteConnection("Data Source=" + DBFileName);
 				mThesaurusConnection.Open();
+				// The lookup command belonged to the connection before, so it is made again.
+				lookupCmd = null;
 			}
 			catch {
 				return false;
@@ -199,7 +201,8 @@ namespace storybox {
 			if (mThesaurusConnection == null || mThesaurusConnection.State == System.Data.ConnectionState.Closed)
 				throw new InvalidOperationException("Thesaurus not loaded");
 
-			// Created on the first lookup and reused; only the @word value changes between calls.
+			// Created on the first lookup after a connection opens and reused; only the @word value
+			// changes between calls.
 			if (lookupCmd == null) {
 				lookupCmd = mThesaurusConnection.CreateCommand();
 				lookupCmd.CommandText = "select * from thesaurus where word = @word";
@@ -215,12 +218,14 @@ namespace storybox {
 				rdr = lookupCmd.ExecuteReader();
 				while (rdr.Read()) {
 					string sSynonyms = rdr.GetString(rdr.GetOrdinal("synonyms"));
-					string sDescription = rdr.GetString(rdr.GetOrdinal("description"));
+					// A meaning line with no synonym fields was stored with a NULL description.
+					string sDescription = rdr.IsDBNull(rdr.GetOrdinal("description")) ? null : rdr.GetString(rdr.GetOrdinal("description"));
 					ThesMeaning meaning = new ThesMeaning(sDescription, new List<string>(sSynonyms.Split('|')));
 					meanings.Add(meaning);
 				}
 			}
-			catch (Exception) {
+			catch (Exception ex) {
+				Program.HandleException(ex, lookupCmd.CommandText);
 			}
 			finally {
 				if (rdr != null) {

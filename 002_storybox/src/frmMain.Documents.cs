@@ -298,6 +298,8 @@ namespace storybox
             {
                 if (this.lstSuggestions.Items.Count > 0)
                 {
+                    // The end of the checked range moves with the replacement's change of length.
+                    mSpellCheckEnd += this.lstSuggestions.SelectedItem.Text.Length - mCurrentWordCheck.Length;
                     rtDocument.ReplaceSpellingWord(this.lstSuggestions.SelectedItem.Text);
                     FindNextMisspelledWord();
                 }
@@ -697,7 +699,15 @@ namespace storybox
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 PictureBox pic = new PictureBox();
-                Image img = Image.FromFile(dlg.FileName);
+                Image img = null;
+                try
+                {
+                    img = Image.FromFile(dlg.FileName);
+                }
+                catch (Exception ex)
+                {
+                    Program.appForm.ShowMessageBox("'" + dlg.FileName + "' could not be loaded as a picture: " + ex.Message, "Import Picture", MessageBoxButtons.OK);
+                }
                 if (img != null)
                 {
                     // The picture is kept on the document, and the box shows the document's copy.
@@ -823,7 +833,8 @@ namespace storybox
                 if (c is IndexCard && ((IndexCard)c).IsSelected)
                 {
                     Rectangle rect = new Rectangle(c.Location, c.Size);
-                    e.Graphics.DrawRectangle(new Pen(Color.FromArgb(200, mSelectedCardColor), 4), rect);
+                    using (Pen pen = new Pen(Color.FromArgb(200, mSelectedCardColor), 4))
+                        e.Graphics.DrawRectangle(pen, rect);
                 }
             }
         }

@@ -430,7 +430,12 @@ namespace storybox
 
             foreach (int id in Program.Project.GetChildrenOf(parentId))
             {
-                children.Add(Program.Project.OpenDocument(id));
+                // A row that cannot be read opens as null and is left out.
+                SBDocument doc = Program.Project.OpenDocument(id);
+                if (doc != null)
+                {
+                    children.Add(doc);
+                }
             }
 
             children.Sort((a, b) => a.Precedence != b.Precedence ? a.Precedence.CompareTo(b.Precedence) : a.ID.CompareTo(b.ID));
