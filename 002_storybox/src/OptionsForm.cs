@@ -65,9 +65,11 @@ namespace storybox
 			string s = Program.appForm.IconPath(ThemeName, 16);
 
 			// Slot 0 is the folder icon and slot 1 the document icon; BuildTemplateTree relies on
-			// this order.
-			imageList1.Images[0] = Image.FromFile(s + "folder.png");
-			imageList1.Images[1] = Image.FromFile(s + "document.png");
+			// this order. The list keeps copies, so the loaded files are released.
+			using (Image folder = Image.FromFile(s + "folder.png"))
+				imageList1.Images[0] = folder;
+			using (Image document = Image.FromFile(s + "document.png"))
+				imageList1.Images[1] = document;
 			treeTemplates.ImageList = imageList1;
 
 			treeTemplates.Nodes.Clear();
