@@ -1523,9 +1523,7 @@ namespace storybox
 
             SaveSetting(DocSetting.BinID);
             // Reading Picture loads m_image again; the clone it hands back is not needed.
-            using (Image loaded = this.Picture)
-            {
-            }
+            this.Picture?.Dispose();
         }
 
         /// <summary>
