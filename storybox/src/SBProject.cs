@@ -298,8 +298,8 @@ namespace storybox
             // holding one scene.
             if (!importing)
             {
-                SBDocument doc1 = NewDocument(story.ID, 0, "Chapter", SBDocument.DocumentTypes.Chapter, story.StoryID);
-                NewDocument(doc1.ID, 0, "Scene", SBDocument.DocumentTypes.Scene, story.StoryID);
+                SBDocument chapter = NewDocument(story.ID, 0, "Chapter", SBDocument.DocumentTypes.Chapter, story.StoryID);
+                NewDocument(chapter.ID, 0, "Scene", SBDocument.DocumentTypes.Scene, story.StoryID);
             }
 
             return true;
@@ -541,7 +541,7 @@ namespace storybox
                 // ItemRoot, NotesRoot and Trash. For example, id 1 gets type 7 and id 6 gets type
                 // 12. The loop bound and the +6 offset both rely on that order and on the six
                 // AddDocumentType calls made just before it during the 0.0.49 upgrade.
-                for (int i = 1; i < 7; i++)
+                for (int i = (int)Folders.Story; i < (int)Folders.MAX_FOLDERS; i++)
                 {
                     cmd.Parameters["@type"].Value = i + 6;
                     cmd.Parameters["@id"].Value = i;
@@ -1375,8 +1375,7 @@ namespace storybox
                 }
             }
 
-            int c = versions.Count;
-            DocumentVersion[] arry = new DocumentVersion[c];
+            DocumentVersion[] arry = new DocumentVersion[versions.Count];
 
             for (int i = 0; i < arry.Length; i++)
             {
@@ -2434,7 +2433,6 @@ namespace storybox
         /// </summary>
         private SBDocument MakeDocumentFromDocument(SBDocument doc, int newParent)
         {
-            int curParent = doc.ID;
             SBDocument newDoc = NewDocument(newParent, -1, doc.Title, doc.RealDocType, OpenDocument(newParent).StoryID);
 
             newDoc.Body = doc.Body;
@@ -2783,7 +2781,7 @@ namespace storybox
             }
         }
 
-        private void AddNotSetStatusType(String docTypeName, int color)
+        private void AddNotSetStatusType(String statusName, int color)
         {
             // This must run before any AddStatusType call. It inserts the explicit id 0 that
             // IDForStatusText returns for an unknown text. It then clears the shared cached
@@ -2801,7 +2799,7 @@ namespace storybox
             }
 
             addStatusTypeCmd.Parameters["@id"].Value = 0;
-            addStatusTypeCmd.Parameters["$name"].Value = docTypeName;
+            addStatusTypeCmd.Parameters["$name"].Value = statusName;
             addStatusTypeCmd.Parameters["@color"].Value = color;
             addStatusTypeCmd.ExecuteNonQuery();
             // The command included the id column. Clearing it forces AddStatusType to build a
@@ -2809,7 +2807,7 @@ namespace storybox
             addStatusTypeCmd = null;
         }
 
-        public void AddStatusType(String docTypeName, int color)
+        public void AddStatusType(String statusName, int color)
         {
             Program.VerifyProjectConnectionState();
 
@@ -2822,7 +2820,7 @@ namespace storybox
                 addStatusTypeCmd.Parameters.Add(new SQLiteParameter("@color"));
             }
 
-            addStatusTypeCmd.Parameters["$name"].Value = docTypeName;
+            addStatusTypeCmd.Parameters["$name"].Value = statusName;
             addStatusTypeCmd.Parameters["@color"].Value = color;
             addStatusTypeCmd.ExecuteNonQuery();
         }
@@ -3201,7 +3199,7 @@ namespace storybox
         {
             //Build the complete list of docs
             List<SBDocument> documents = new List<SBDocument>();
-            BuildDocummentArrayFromRoot(1, documents, false);
+            BuildDocummentArrayFromRoot((int)Folders.Story, documents, false);
 
             Dictionary<String, int> words = new Dictionary<String, int>();
             Dictionary<String, int> wordsNoCase = new Dictionary<String, int>();
@@ -3286,7 +3284,7 @@ namespace storybox
                 pair = pairs[i];
 
                 // Words ending in "ly", in any case, are shaded.
-                if ((pair.Key as string).EndsWith("ly", StringComparison.CurrentCultureIgnoreCase))
+                if (pair.Key.EndsWith("ly", StringComparison.CurrentCultureIgnoreCase))
                 {
                     color = "bgcolor=\"#80ff80\" ";
                 }
@@ -3307,7 +3305,7 @@ namespace storybox
                 {
                     pair = pairsNoCase[i];
 
-                    if ((pair.Key as string).EndsWith("ly", StringComparison.CurrentCultureIgnoreCase))
+                    if (pair.Key.EndsWith("ly", StringComparison.CurrentCultureIgnoreCase))
                     {
                         color = "bgcolor=\"#80ff80\" ";
                     }
@@ -3352,7 +3350,7 @@ namespace storybox
                 // The first row is moved back to the Sunday of its week, because DayOfWeek 0 is
                 // Sunday. For example, a first entry on a Wednesday starts the grid three days
                 // earlier.
-                while ((int) start.DayOfWeek != 0)
+                while (start.DayOfWeek != DayOfWeek.Sunday)
                 {
                     start = start.AddDays(-1);
                 }
