@@ -102,7 +102,7 @@ namespace storybox
         /// There is one entry for each document type value. The loops below assume that the
         /// DocumentTypes values run 0..14 with no gaps.
         /// </summary>
-        DefaultDocProperties[] mProperties = new DefaultDocProperties[15];
+        DefaultDocProperties[] mProperties = new DefaultDocProperties[(int)SBDocument.DocumentTypes.Size];
 
         public DefaultDocPropLoader()
         {

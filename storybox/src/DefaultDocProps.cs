@@ -165,7 +165,7 @@ namespace storybox
                 }
             }
             // Starts at 1, as in OptionsForm: DocumentTypes value 0 is no type.
-            for (int i = 1; i < 15; i++)
+            for (int i = 1; i < (int)SBDocument.DocumentTypes.Size; i++)
             {
                 cboDocType.Items.Add(new RadListDataItem(((SBDocument.DocumentTypes)i).ToString(), (SBDocument.DocumentTypes)i));
             }

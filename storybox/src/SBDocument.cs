@@ -250,10 +250,10 @@ namespace storybox
         /// Returns an empty string for a NULL column so the text fields are never null after
         /// loading.
         /// </summary>
-        private string GetStringParameter(SQLiteDataReader reader, string paramter)
+        private string GetStringParameter(SQLiteDataReader reader, string column)
         {
 
-            int ordinal = reader.GetOrdinal(paramter);
+            int ordinal = reader.GetOrdinal(column);
 
             if (!reader.IsDBNull(ordinal))
             {
@@ -1348,8 +1348,7 @@ namespace storybox
 
                                 // The image is decoded from a copy of the collected bytes, whose
                                 // stream stays open for as long as the image lives.
-                                byte[] buffer2 = imagestream.ToArray();
-                                m_image = Image.FromStream(new MemoryStream(buffer2));
+                                m_image = Image.FromStream(new MemoryStream(imagestream.ToArray()));
                             }
                         }
                     }

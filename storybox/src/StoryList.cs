@@ -48,8 +48,7 @@ namespace storybox
                 // Story IDs must be unique in the list, and adding a duplicate ID throws.
                 if (oldstory.ID == story.ID)
                 {
-                    Exception ex = new System.Exception("The Story " + story.ID + " already exists in the collection");
-                    throw ex;
+                    throw new System.Exception("The Story " + story.ID + " already exists in the collection");
                 }
             }
             mStories.Add(story);

@@ -78,13 +78,13 @@ namespace storybox {
 						// A line starts a new headword unless its first field begins with "-" or
 						// is wrapped in parentheses; such lines are meanings of the current
 						// headword.
-						bool skip = true;
+						bool isHeadword = true;
 						if (parts[0].StartsWith("-"))
-							skip = false;
+							isHeadword = false;
 						if (parts[0].StartsWith("(") && parts[0].EndsWith(")"))
-							skip = false;
+							isHeadword = false;
 
-						if (skip) {
+						if (isHeadword) {
 							// Stores the previous headword before switching. Keys are lowercased
 							// and only the first occurrence is kept, so later duplicates are
 							// dropped.
@@ -237,8 +237,7 @@ namespace storybox {
 			if (meanings.Count == 0)
 				return null;
 
-			ThesResult result = new ThesResult(new List<ThesMeaning>(meanings), false);
-			return result;
+			return new ThesResult(new List<ThesMeaning>(meanings), false);
 		}
 
 		/// <summary>
