@@ -107,7 +107,7 @@ namespace StoryBox.Tests
             RadMenuItem synonyms = App.Field<RadMenuItem>(view, "synonymsMenuItem");
             Assert.Equal("quick", synonyms.Items[0].Text);
             Telerik.WinControls.RadItem fast = ((RadMenuItem)synonyms.Items.First(i => i.Text == "speedy")).Items.First(i => i.Text == "fast (similar term)");
-            App.Call(view, "rmis_Click", fast, EventArgs.Empty);
+            App.Call(view, "synonymMenuItem_Click", fast, EventArgs.Empty);
             Assert.Equal("The fast fox.", rt.Text);
 
             PropertyInfo loaded = typeof(Program).GetProperty("ThesaurusLoaded");

@@ -75,13 +75,13 @@ namespace storybox
 		{
 			if (e.Column.Name == "colSynopsis")
 			{
-				Telerik.WinControls.UI.RadTextBoxEditor es = gvOutline.ActiveEditor as Telerik.WinControls.UI.RadTextBoxEditor;
-				if (es != null)
+				Telerik.WinControls.UI.RadTextBoxEditor editor = gvOutline.ActiveEditor as Telerik.WinControls.UI.RadTextBoxEditor;
+				if (editor != null)
 				{
 					// Stored synopses may use bare "\n" line breaks. They are changed to the
 					// platform newline so the editor shows separate lines; breaks that are already
 					// "\r\n" are not doubled.
-					es.Value = es.Value.ToString().Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
+					editor.Value = editor.Value.ToString().Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 				}
 			}
 
@@ -451,16 +451,16 @@ namespace storybox
 					Telerik.WinControls.UI.RadMenuItem item = new Telerik.WinControls.UI.RadMenuItem(meaning.Description);
                     foreach (string s in meaning.Synonyms)
 					{
-                        Telerik.WinControls.UI.RadMenuItem a = new Telerik.WinControls.UI.RadMenuItem(s);
-                        a.Tag = s;
+                        Telerik.WinControls.UI.RadMenuItem synonymItem = new Telerik.WinControls.UI.RadMenuItem(s);
+                        synonymItem.Tag = s;
                         if (s.Contains("("))
                         {
                             // Synonyms such as "word (sense)" keep only the text before the
                             // parenthesis, without the spaces before it, as the replacement.
-                            a.Tag = s.Substring(0, s.IndexOf('(')).TrimEnd();
+                            synonymItem.Tag = s.Substring(0, s.IndexOf('(')).TrimEnd();
                         }
-                        a.Click += new EventHandler(rmis_Click);
-                        item.Items.Add(a);
+                        synonymItem.Click += new EventHandler(synonymMenuItem_Click);
+                        item.Items.Add(synonymItem);
 					}
 
                     synonymsMenuItem.Items.Add(item);
@@ -469,13 +469,13 @@ namespace storybox
 			}
 		}
 
-		private void rmis_Click(object sender, EventArgs e)
+		private void synonymMenuItem_Click(object sender, EventArgs e)
 		{
 			// The word under the cursor is selected first, so the replacement overwrites that
 			// whole word rather than just inserting at the caret.
 			rtDocument.SelectSpellingWord();
-			string oldword = ((Telerik.WinControls.UI.RadMenuItem)sender).Tag.ToString();
-			rtDocument.ReplaceSpellingWord(oldword);
+			string synonym = ((Telerik.WinControls.UI.RadMenuItem)sender).Tag.ToString();
+			rtDocument.ReplaceSpellingWord(synonym);
 		}
 
 
@@ -750,19 +750,16 @@ namespace storybox
                         // Taking the smaller factor keeps the aspect ratio and fits both sides
                         // within 1024. For 2000 x 1500, wf is 0.512 and hf is about 0.683, so
                         // 0.512 is used and the result is 1024 x 768.
-                        float threshhold = Math.Min(wf, hf);
+                        float scale = Math.Min(wf, hf);
 
-                        // Here h holds the scaled width and w the scaled height, and they are
-                        // passed to Bitmap and DrawImage in that order, so the picture is not
-                        // rotated or stretched.
-                        int h = (int)(img.Width * threshhold);
-                        int w = (int)(img.Height * threshhold);
+                        int scaledWidth = (int)(img.Width * scale);
+                        int scaledHeight = (int)(img.Height * scale);
 
-                        Bitmap bmp = new Bitmap(h, w);
+                        Bitmap bmp = new Bitmap(scaledWidth, scaledHeight);
                         Graphics gr = Graphics.FromImage(bmp);
 
                         gr.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                        gr.DrawImage(img, 0, 0, h, w);
+                        gr.DrawImage(img, 0, 0, scaledWidth, scaledHeight);
                         gr.Dispose();
 
                         // The handler does not paste. It only swaps the clipboard image, and the

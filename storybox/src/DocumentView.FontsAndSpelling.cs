@@ -670,25 +670,25 @@ namespace storybox
             {
                 this.RecordOutlineExpansion();
             }
-            if (((RadPageViewEventArgs)e).Page == this.tabOutline)
+            if (e.Page == this.tabOutline)
             {
                 LoadOutline();
             }
-            else if (((RadPageViewEventArgs)e).Page == this.tabStoryboard)
+            else if (e.Page == this.tabStoryboard)
             {
                 LoadIndexCards();
                 // The scroll bar and card size both take the saved IndexCardSize.
                 this.radHScrollBar1.Value = Program.IndexCardSize;
                 UpdateCardSize(Program.IndexCardSize);
             }
-            else if (((RadPageViewEventArgs)e).Page == this.tabPicture)
+            else if (e.Page == this.tabPicture)
             {
                 pictureBox1.Image = m_sbDocument.Picture;
             }
             if (m_sbDocument != null)
             {
                 // LastView stores the index of the page being switched to.
-                m_sbDocument.LastView = this.tabDocViews.Pages.IndexOf(((RadPageViewEventArgs)e).Page);
+                m_sbDocument.LastView = this.tabDocViews.Pages.IndexOf(e.Page);
             }
         }
 
@@ -733,12 +733,12 @@ namespace storybox
                     if (newPercent > scrlZoom.Maximum)
                     {
                         newPercent = scrlZoom.Maximum;
-                        rtDocument.ZoomFactor = (float)(newPercent) / (float)100;
+                        rtDocument.ZoomFactor = (float)newPercent / 100;
                     }
                     else if (newPercent < scrlZoom.Minimum)
                     {
                         newPercent = scrlZoom.Minimum;
-                        rtDocument.ZoomFactor = (float)(newPercent) / (float)100;
+                        rtDocument.ZoomFactor = (float)newPercent / 100;
                     }
                     scrlZoom.Value = newPercent;
                 }

@@ -175,8 +175,8 @@ namespace storybox
             {
                 return;
             }
-            int offsetX = 5;
-            int offsetY = 5;
+            int offsetX = mCardSpacing;
+            int offsetY = mCardSpacing;
             int posY = offsetY;
             // Each card takes its width plus 5 gap plus 5 margin. Example: client width 650, card
             // width 200 gives 650 / 210 = 3 columns.
@@ -207,7 +207,7 @@ namespace storybox
                 else
                 {
                     posX = centerOffset;
-                    posY += 5 + card.Height;
+                    posY += mCardSpacing + card.Height;
                 }
 
             }
@@ -221,7 +221,7 @@ namespace storybox
                 {
                     rowCount++;
                 }
-                this.sbStoryboard.Maximum = ((((rowCount + 2) * 5) + (rowCount * this.m_cardHeight)));
+                this.sbStoryboard.Maximum = ((((rowCount + 2) * mCardSpacing) + (rowCount * this.m_cardHeight)));
             }
 
 
@@ -241,13 +241,12 @@ namespace storybox
         }
 
         /// <summary>
-        /// The scroll moves at most mMaxScrollDelta per call. A gap within the threshold snaps
-        /// straight to the target. The downward threshold is a fixed -50, while the upward one is
-        /// mMaxScrollDelta.
+        /// The scroll moves at most mMaxScrollDelta per call. A gap within mMaxScrollDelta either
+        /// way snaps straight to the target.
         /// </summary>
         private int UpdateScrollDelta()
         {
-            if ((this.mScrollTarget - this.mCurScrollValue) < -50)
+            if ((this.mScrollTarget - this.mCurScrollValue) < -mMaxScrollDelta)
             {
                 this.mCurScrollValue -= mMaxScrollDelta;
             }
@@ -375,7 +374,7 @@ namespace storybox
             // One page of scrolling is the panel height, and one step is a single card row plus
             // its gap.
             this.sbStoryboard.LargeChange = pnlStoryboard.Height;
-            this.sbStoryboard.SmallChange = (m_cardHeight + 5);
+            this.sbStoryboard.SmallChange = (m_cardHeight + mCardSpacing);
         }
 
         private void UpdateCardSize(int cardwidth)
@@ -385,7 +384,7 @@ namespace storybox
             this.m_cardHeight = (int)(this.m_cardWidth * 0.6f);
             this.AdjustIndexCardPositions();
             this.radHScrollBar1.Refresh();
-            this.sbStoryboard.SmallChange = this.m_cardHeight + 5;
+            this.sbStoryboard.SmallChange = this.m_cardHeight + mCardSpacing;
 
         }
 
@@ -601,8 +600,7 @@ namespace storybox
             {
                 return;
             }
-            Telerik.WinControls.UI.GridViewCellInfo item = row.Cells[colName];
-            item.Value = text;
+            row.Cells[colName].Value = text;
         }
 
         private void OnChildDocumentSynopsisChanged(SBDocument document)
@@ -685,12 +683,12 @@ namespace storybox
                 {
                     this.m_rowIndex++;
                 }
-                System.Collections.Generic.SortedList<int, SBDocument> children2 = this.GetChildrenOf(doc);
-                if (children2.Count > 0)
+                System.Collections.Generic.SortedList<int, SBDocument> grandchildren = this.GetChildrenOf(doc);
+                if (grandchildren.Count > 0)
                 {
                     // Grandchildren are re-keyed by Precedence. A duplicate precedence among them
                     // throws here, because this path has no retry.
-                    depth = this.AddChildrenToOutline(this.SortChildrenByPrecedence(children2), depth, countOnly, false);
+                    depth = this.AddChildrenToOutline(this.SortChildrenByPrecedence(grandchildren), depth, countOnly, false);
                     expand = true;
                     if (row != null)
                     {

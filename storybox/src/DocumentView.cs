@@ -128,7 +128,7 @@ namespace storybox
             
             // The panel fill depends on whether a background image is set, so the theme colours
             // are applied again after the image changes.
-            UpdateStoryboardPanelForTheme(((RadFormControlBase)Program.appForm).ThemeName);
+            UpdateStoryboardPanelForTheme(Program.appForm.ThemeName);
         }
         
         public void SetDocument(SBDocument document)
@@ -292,7 +292,7 @@ namespace storybox
             gvOutline.Relations.AddSelfReference(gvOutline.MasterTemplate, "colID", "colParent");
 
             //fudge the column widths a little...and hope it works so everything doesn't seem like you have text on top of text
-            gvOutline.Columns["colTitle"].Width = mMaxScrollDelta; 
+            gvOutline.Columns["colTitle"].Width = 50; 
             gvOutline.Columns["colSynopsis"].Width = 100;
 
             this.miGridLines.IsChecked = Program.OutlineGridLines;
@@ -599,11 +599,11 @@ namespace storybox
             {
                 // The previous count is kept so the main form's totals and daily bars are
                 // refreshed only when the number of words actually changes.
-                int lWordCount = lastWords;
+                int previousWordCount = lastWords;
                 lastWords = rtDocument.CountWords();
                 lblWordCount.Text = "Words: " + lastWords;
 
-                if (lWordCount != lastWords)
+                if (previousWordCount != lastWords)
                 {
                     
                     // No totals are pushed while in full screen.

@@ -452,11 +452,11 @@ namespace storybox
         public void UpdateButtons()
         {
             // Icons come from Program.indexCardIcons, indexed by Program.CARD_ICON.
-            btnViewDocument.Image = (Image)Program.indexCardIcons[(int) Program.CARD_ICON.ViewDocument];
-            btnLeft.Image = (Image)Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft];
-            btnRight.Image = (Image)Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveRight];
-            miMovePrevious.Image = (Image)Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft];
-            miMoveNext.Image = (Image)Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveRight];
+            btnViewDocument.Image = Program.indexCardIcons[(int) Program.CARD_ICON.ViewDocument];
+            btnLeft.Image = Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft];
+            btnRight.Image = Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveRight];
+            miMovePrevious.Image = Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveLeft];
+            miMoveNext.Image = Program.indexCardIcons[(int)Program.CARD_ICON.CardMoveRight];
         }
 
         private void txtTitle_DoubleClick(object sender, EventArgs e)
