@@ -280,7 +280,7 @@ namespace storybox
         {
             CSSSTyle active = new CSSSTyle(mActiveStyle);
             int i = index;
-            bool done = false;
+            bool afterPar = false;
             for (; i < group.SectionCount; i++)
             {
                 RTFSection section = group.Section(i);
@@ -295,7 +295,7 @@ namespace storybox
                         break;
 
                     case "\\par":
-                        done = true;
+                        afterPar = true;
                         break;
 
                     case "\\fi":
@@ -328,13 +328,13 @@ namespace storybox
                     // end the scan. Only plain text or a document group does.
                     if (!section.IsGroupMarker || group.Group(section.GroupID).GroupType == RTFGroup.EGroupType.DOCUMENT)
                     {
-                        if (done && section.Display == "\n")
+                        if (afterPar && section.Display == "\n")
                         {
-                            done = false;
+                            afterPar = false;
                         }
                         else
                         {
-                            done = false;
+                            afterPar = false;
                             break;
                         }
                     }
@@ -342,9 +342,9 @@ namespace storybox
             }
             mActiveStyle = active;
 
-            for (int i2 = 0; i2 < styles.Count; i2++)
+            for (int j = 0; j < styles.Count; j++)
             {
-                CSSSTyle seen = styles[i2];
+                CSSSTyle seen = styles[j];
                 if (seen.Equals(active))
                 {
                     group.Section(index).Value = seen.name;
@@ -364,9 +364,9 @@ namespace storybox
         public string AddStyle(CSSSTyle style)
         {
             // if the style already exists, return its existing name
-            for (int i2 = 0; i2 < styles.Count; i2++)
+            for (int i = 0; i < styles.Count; i++)
             {
-                CSSSTyle seen = styles[i2];
+                CSSSTyle seen = styles[i];
 
                 if (seen.Equals(style))
                 {
@@ -477,15 +477,15 @@ namespace storybox
                         currentStyle = 0;
                     }
 
-                    string res1 = "";
+                    string closeList = "";
                     if (orderedListOpen)
                     {
-                        res1 = "</ol></div>";
+                        closeList = "</ol></div>";
                         orderedListOpen = false;
                     }
                     if (unorderedListOpen)
                     {
-                        res1 = "</ul></div>";
+                        closeList = "</ul></div>";
                         unorderedListOpen = false;
                     }
 
@@ -493,7 +493,7 @@ namespace storybox
                     // previous one first, and RTF2HTML writes the final closing tags itself.
                     if (endParagraph)
                     {
-                        string res = res1 + "</span></p>\r\n<p class=\"sb" + currentStyle + "\"><span>";
+                        string res = closeList + "</span></p>\r\n<p class=\"sb" + currentStyle + "\"><span>";
 
                         if (boldOpen)
                         {
@@ -514,7 +514,7 @@ namespace storybox
                         return res;
                     }
                     endParagraph = true;
-                    return res1 + "<p class=\"sb" + currentStyle + "\"><span>";
+                    return closeList + "<p class=\"sb" + currentStyle + "\"><span>";
                 case "\\par":
                     if (section.Value.Length > 0)
                     {

@@ -98,14 +98,12 @@ namespace storybox
 		    {
 			    // The rebuilt tables replace the base's table groups, so indexes written by the
 			    // merge resolve correctly.
-			    RTFGroup colorGroup = mColorTable.GetColorTableGroup();
-			    mRoot.ColorTable = colorGroup;
+			    mRoot.ColorTable = mColorTable.GetColorTableGroup();
 
 		    }
 		    if (mFontTable != null)
 		    {
-			    RTFGroup fontGroup = mFontTable.GetFontTableGroup();
-			    mRoot.FontTable = fontGroup;
+			    mRoot.FontTable = mFontTable.GetFontTableGroup();
 		    }
 		    return true;
         }
@@ -200,15 +198,15 @@ namespace storybox
                     doc.Root = new RTFGroup();
 
                     // Copy Init style to the new root
-                    for (int root = 0; root < startGroup.SectionCount; root++)
+                    for (int i = 0; i < startGroup.SectionCount; i++)
                     {
-                        if (startGroup.Section(root).IsGroupMarker)
+                        if (startGroup.Section(i).IsGroupMarker)
                         {
-                            doc.Root.AddGroup(startGroup.Group(startGroup.Section(root).GroupID));
+                            doc.Root.AddGroup(startGroup.Group(startGroup.Section(i).GroupID));
                         }
                         else
                         {
-                            doc.Root.AddSection(startGroup.Section(root));
+                            doc.Root.AddSection(startGroup.Section(i));
                         }
                     }
 
@@ -254,9 +252,9 @@ namespace storybox
             bool ret = true;
 
             // Skip these controls
-            string[] icarry = new string [] { "rtf", "ansi", "ansicpg", 
+            string[] headerControls = new string [] { "rtf", "ansi", "ansicpg", 
                 "deff", "deflang", "viewkind" };
-            foreach (string item in icarry)
+            foreach (string item in headerControls)
             {
                 if (("\\" + item) == s.Name)
                     return ret;

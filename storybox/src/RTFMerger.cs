@@ -151,7 +151,7 @@ namespace storybox
 		    // Negative indexes are not checked here. Only indexes at or above the count return
 		    // null.
 		    if (index < mGroups.Count)
-			    return (RTFGroup)(mGroups[index]);
+			    return mGroups[index];
 		    return null;
 	    }
 
@@ -161,10 +161,10 @@ namespace storybox
 	    }
 
 	    // This will return null if index is out of range
-	    public RTFSection Section(Int32 section)
+	    public RTFSection Section(Int32 index)
 	    {
-		    if (section < SectionCount)
-			    return (RTFSection)(mSections[section]);
+		    if (index < SectionCount)
+			    return mSections[index];
 		    return null;
 	    }
 
@@ -227,7 +227,7 @@ namespace storybox
 		    // become {2},{3}, while the new marker keeps {1}.
 		    for (Int32 i = sectionIndex + 1; i < mSections.Count; i++)
 		    {
-			    RTFSection sec = (RTFSection)mSections[i];
+			    RTFSection sec = mSections[i];
 			    if (sec.IsGroupMarker)
 				    sec.GroupID += 1;
 		    }
@@ -245,10 +245,8 @@ namespace storybox
 		    {
 			    for (Int32 i = 0; i < mGroups.Count; i++)
 			    {
-                    RTFGroup grp = (RTFGroup)(mGroups[i]);
-
-				    if (grp.GroupType == RTFGroup.EGroupType.COLOR_TABLE)
-					    return (RTFGroup)(mGroups[i]);
+				    if (mGroups[i].GroupType == RTFGroup.EGroupType.COLOR_TABLE)
+					    return mGroups[i];
 			    }
 			    return null;
 		    }
@@ -350,7 +348,7 @@ namespace storybox
 			    for (Int32 i = 0; i < mGroups.Count; i++)
 			    {
 				    if (mGroups[i].GroupType == RTFGroup.EGroupType.FONT_TABLE)
-					    return (RTFGroup)(mGroups[i]);
+					    return mGroups[i];
 			    }
 			    return null;
 		    }
@@ -394,9 +392,9 @@ namespace storybox
 		    int pos = startPos + 1;		
 		    string section = "";
 		
-            // p_s_pos marks where the current run of plain text began. bFirst is true while no
+            // textStart marks where the current run of plain text began. bFirst is true while no
             // text run is open.
-            int p_s_pos = pos;
+            int textStart = pos;
             bool bFirst = true;
             
 		    while (pos < rtf.Length)
@@ -410,7 +408,7 @@ namespace storybox
                         {
                             // Put the current string as a Text Section
                             mSections.Add(new RTFSection(
-                                rtf.Substring(p_s_pos, pos - p_s_pos)));
+                                rtf.Substring(textStart, pos - textStart)));
                             bFirst = true;
                         }
 					    RTFGroup newGroup = new RTFGroup();
@@ -428,7 +426,7 @@ namespace storybox
                         {
                             // Put the current string as a Text Section
                             mSections.Add(new RTFSection(
-                                rtf.Substring(p_s_pos, pos - p_s_pos)));
+                                rtf.Substring(textStart, pos - textStart)));
                             bFirst = true;
                         }
 
@@ -442,7 +440,7 @@ namespace storybox
                             if (!bFirst)
                             {
                                 mSections.Add(new RTFSection(
-                                rtf.Substring(p_s_pos, pos - p_s_pos)));
+                                rtf.Substring(textStart, pos - textStart)));
                                 bFirst = true;
                             }
                             // Handle other controls
@@ -456,7 +454,7 @@ namespace storybox
                         {
                             // Plain text is collected as a span and cut out with Substring only
                             // when a brace, a backslash or the end of input ends it.
-                            p_s_pos = pos;
+                            textStart = pos;
                             bFirst = false;
                         }
                         pos++;
@@ -467,7 +465,7 @@ namespace storybox
             if (!bFirst)
             {
                 // Put the current string if any as a Text Section
-                mSections.Add(new RTFSection(rtf.Substring(p_s_pos, pos - p_s_pos)));
+                mSections.Add(new RTFSection(rtf.Substring(textStart, pos - textStart)));
                 section = "";
             }
             return(pos);
@@ -795,7 +793,7 @@ namespace storybox
 	    RTFFont Entry(Int32 index)
 	    {
 		    if (index < mFonts.Count)
-			    return (RTFFont)(mFonts[index]);
+			    return mFonts[index];
 		    return null;
 	    }
 
@@ -858,7 +856,7 @@ namespace storybox
             RTFFont font;
 		    for (i = 0; i < mFonts.Count; i++)
 		    {
-			    font = (RTFFont)(mFonts[i]);
+			    font = mFonts[i];
 			    fontTableString += font.GetFontGroupString(i);
 		    }
 		    fontTableString += GROUP_CLOSE;
@@ -986,7 +984,7 @@ namespace storybox
 		    // written out.
 		    for (Int32 i = 1; i < mColors.Count; i++)
 		    {
-                Color c = (Color)(mColors[i]);
+                Color c = mColors[i];
 			    colorTable += "\\red" + c.R.ToString();
 			    colorTable += "\\green" + c.G.ToString();
 			    colorTable += "\\blue" + c.B.ToString();
