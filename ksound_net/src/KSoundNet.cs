@@ -33,8 +33,7 @@ namespace ksound_net
             if (sound != null)
             {
                 IntPtr ptrStr = Marshal.StringToHGlobalAnsi(path);
-                sbyte* sbStr = (sbyte*)ptrStr.ToPointer();
-                if (sound->Load(sbStr, 100, false, 6))
+                if (sound->Load((sbyte*)ptrStr.ToPointer(), 100, false, 6))
                 {
                     m_sound = (IntPtr)sound;
                     result = 1;
@@ -48,7 +47,7 @@ namespace ksound_net
                     result = 0;
                 }
                 // The ANSI copy of the path is freed whether or not Load succeeded.
-                Marshal.FreeHGlobal((IntPtr)ptrStr);
+                Marshal.FreeHGlobal(ptrStr);
             }
 
             return result;
@@ -57,11 +56,11 @@ namespace ksound_net
         unsafe public void PlaySoundA()
         {
             // A Zero handle yields null, so nothing plays before loading or after unloading.
-            KSound* m_pSound = (KSound*)this.m_sound.ToPointer();
+            KSound* sound = (KSound*)this.m_sound.ToPointer();
 
-            if (m_pSound != null)
+            if (sound != null)
             {
-                m_pSound->play();
+                sound->play();
             }
         }
 

@@ -117,7 +117,7 @@ namespace storybox
         /// </summary>
         public void UpdateText()
         {
-            int my_selection = this.richTextBox1.SelectionStart;
+            int selectionStart = this.richTextBox1.SelectionStart;
             this.richTextBox1.SetRTF("");
             DocCompiler dc = new DocCompiler();
 
@@ -130,7 +130,7 @@ namespace storybox
             dc.KindleFix = false;
             this.richTextBox1.Font = Program.DocumentFont;
             this.richTextBox1.SetRTF(dc.MakeRTF(mRootId));
-            this.richTextBox1.SelectionStart = my_selection;
+            this.richTextBox1.SelectionStart = selectionStart;
             this.richTextBox1.ScrollToCaret();
         }
 

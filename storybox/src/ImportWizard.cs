@@ -32,12 +32,12 @@ namespace storybox {
         }
 
         private void btnChooseImportFile_Click(object sender, EventArgs e) {
-            OpenFileDialog txt = new OpenFileDialog();
-            txt.AddExtension = true;
-            txt.DefaultExt = "txt";
-            txt.Filter = "Text Document (*.txt, *.rtf)|*.txt;*.rtf";
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.AddExtension = true;
+            dlg.DefaultExt = "txt";
+            dlg.Filter = "Text Document (*.txt, *.rtf)|*.txt;*.rtf";
             // The import path box has no TextChanged handler, so buttons are refreshed here.
-            if (txt.ShowDialog() == DialogResult.OK) txtImportFilePath.Text = txt.FileName;
+            if (dlg.ShowDialog() == DialogResult.OK) txtImportFilePath.Text = dlg.FileName;
             updateButtons();
         }
 

@@ -15,7 +15,7 @@ namespace storybox
 		/// Holds the edited default view per document type until OK; indexes 1 to 14 are the
 		/// DocumentTypes values and index 0 is never used.
 		/// </summary>
-		private int[] m_defaultViews = new int[15];
+		private int[] m_defaultViews = new int[(int)SBDocument.DocumentTypes.Size];
 		private const int PARAGRAPH_SPACING_MULTIPLIER = 20;
 
 		public OptionsForm()
@@ -23,7 +23,7 @@ namespace storybox
 			InitializeComponent();
 			cboDefViewDocType.Items.Clear();
 			// Starts at 1, so DocumentTypes value 0 is neither listed nor saved.
-			for (int i = 1; i < 15; i++)
+			for (int i = 1; i < (int)SBDocument.DocumentTypes.Size; i++)
 			{
 				m_defaultViews[i] = Program.DefaultDocumentView((SBDocument.DocumentTypes)i);
 				cboDefViewDocType.Items.Add(new RadListDataItem(((SBDocument.DocumentTypes)i).ToString(), ((SBDocument.DocumentTypes)i)));
@@ -62,13 +62,13 @@ namespace storybox
 			cboTemplateDocumentType.Items.Add(new RadListDataItem(SBDocument.DocumentTypes.Character.ToString(), SBDocument.DocumentTypes.Character));
 			cboTemplateDocumentType.Items.Add(new RadListDataItem(SBDocument.DocumentTypes.Item.ToString(), SBDocument.DocumentTypes.Item));
 			cboTemplateDocumentType.Items.Add(new RadListDataItem(SBDocument.DocumentTypes.Location.ToString(), SBDocument.DocumentTypes.Location));
-			string s = Program.appForm.IconPath(ThemeName, 16);
+			string iconPath = Program.appForm.IconPath(ThemeName, 16);
 
 			// Slot 0 is the folder icon and slot 1 the document icon; BuildTemplateTree relies on
 			// this order. The list keeps copies, so the loaded files are released.
-			using (Image folder = Image.FromFile(s + "folder.png"))
+			using (Image folder = Image.FromFile(iconPath + "folder.png"))
 				imageList1.Images[0] = folder;
-			using (Image document = Image.FromFile(s + "document.png"))
+			using (Image document = Image.FromFile(iconPath + "document.png"))
 				imageList1.Images[1] = document;
 			treeTemplates.ImageList = imageList1;
 
@@ -122,20 +122,20 @@ namespace storybox
 		private void BuildFontLists()
 		{
 			cboDefaultFontSize.Items.Clear();
-			int[] numArray = new int[] { 6, 7, 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 28, 32, 36, 40, 44, 48, 52, 56, 58, 62, 72 };
-			RadListDataItem rltSize = null;
-			foreach (int i in numArray)
+			int[] fontSizes = new int[] { 6, 7, 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 28, 32, 36, 40, 44, 48, 52, 56, 58, 62, 72 };
+			RadListDataItem currentSize = null;
+			foreach (int i in fontSizes)
 			{
 				RadListDataItem rdi = new RadListDataItem(i.ToString());
 				cboDefaultFontSize.Items.Add(rdi);
-				if (Program.DocumentFont != null && Program.DocumentFont.Size == (float)i)
+				if (Program.DocumentFont != null && Program.DocumentFont.Size == i)
 				{
-					rltSize = rdi;
+					currentSize = rdi;
 				}
 			}
-			if (rltSize != null)
+			if (currentSize != null)
 			{
-				cboDefaultFontSize.SelectedItem = rltSize;
+				cboDefaultFontSize.SelectedItem = currentSize;
 			}
 			else if (Program.DocumentFont != null)
 				cboDefaultFontSize.Text = Program.DocumentFont.Size.ToString();
@@ -169,7 +169,7 @@ namespace storybox
 			Program.LoadLastProjectAtStartup = chkLoadLastProject.Checked;
 			Program.ReloadDocumentsOnProjectOpen = chkReloadDocuments.Checked;
 			// Views are only written here, so Cancel discards view edits.
-			for (int i = 1; i < 15; i++)
+			for (int i = 1; i < (int)SBDocument.DocumentTypes.Size; i++)
 			{
 				Program.DefaultDocumentView((SBDocument.DocumentTypes)i, m_defaultViews[i]);
 			}
@@ -337,20 +337,20 @@ namespace storybox
 				treeTemplates.Enabled = true;
 			}
 			treeTemplates.CollapseAll();
-			string t = Program.GetDefaultTemplatePath((SBDocument.DocumentTypes)ltd.Value);
-			if (t == "")
+			string templatePath = Program.GetDefaultTemplatePath((SBDocument.DocumentTypes)ltd.Value);
+			if (templatePath == "")
 			{
 				treeTemplates.SelectedNode = treeTemplates.Nodes[0];
 			}
 			else
 			{
-				string n = Program.GetDefaultTemplateName((SBDocument.DocumentTypes)ltd.Value);
-				List<RadTreeNode> l = new List<RadTreeNode>();
-				FindAllNodes(treeTemplates.Nodes, n, l);
+				string templateName = Program.GetDefaultTemplateName((SBDocument.DocumentTypes)ltd.Value);
+				List<RadTreeNode> matches = new List<RadTreeNode>();
+				FindAllNodes(treeTemplates.Nodes, templateName, matches);
 				// If several nodes match, the last one wins. Only its direct parent is expanded.
-				foreach (RadTreeNode tn in l)
+				foreach (RadTreeNode tn in matches)
 				{
-					if (tn.Tag.ToString() == t)
+					if (tn.Tag.ToString() == templatePath)
 					{
 						treeTemplates.SelectedNode = tn;
 						if (tn.Parent != null)
