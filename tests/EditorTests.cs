@@ -9,7 +9,7 @@ using Xunit;
 namespace StoryBox.Tests
 {
     /// <summary>
-    /// The editor jobs of issue 9, run on the Scene (id 8) of a new project through the main form's
+    /// The editor's menu actions, run on the Scene (id 8) of a new project through the main form's
     /// document view. Menu handlers are private, so they are called by name.
     /// </summary>
     public class EditorTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace StoryBox.Tests
 {
-    /// <summary>The Tools menu jobs: versions, compiled manuscript, HTML export, statistics.</summary>
+    /// <summary>The Tools menu: versions, compiled manuscript, HTML export, statistics.</summary>
     public class ManuscriptTests
     {
         /// <summary>Types the text into the document's view and saves it as the view does.</summary>
