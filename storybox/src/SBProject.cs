@@ -2501,7 +2501,7 @@ namespace storybox
 
             // Ids 2 to 6 are the fixed root folders that Create makes. They are kept, and the user
             // is told so.
-            if (id < (int)Folders.MAX_FOLDERS && id >1)
+            if (id < (int)Folders.MAX_FOLDERS && id > (int)Folders.Story)
             {
                 SBDocument doc = OpenDocument(id);
                 //First, see if this is one of our key folders. If so, can't be deleted.
